@@ -1,4 +1,3 @@
-using MooviWeb.Controls;
 using System;
 using System.Collections.Generic;
 using System.Data;
