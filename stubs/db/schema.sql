@@ -9,3 +9,30 @@ create table DO (Cd_DO NVARCHAR(3) PRIMARY KEY, Descrizione NVARCHAR(80), xCd_xM
 create table xMOOperatoreDO (Cd_Operatore NVARCHAR(20), Cd_DO NVARCHAR(3));
 create table xMOLinea (Cd_xMOLinea NVARCHAR(20) PRIMARY KEY, Descrizione NVARCHAR(80), Cd_Operatore NVARCHAR(20));
 create table xMOListener (Cd_xMOListener NVARCHAR(20) PRIMARY KEY, Descrizione NVARCHAR(80), Terminale NVARCHAR(50), IP NVARCHAR(40), Porta INT);
+create table ARMisura (Cd_ARMisura NVARCHAR(2) PRIMARY KEY, Descrizione NVARCHAR(40));
+create view xmovs_ARMisura as select Cd_ARMisura, Descrizione from ARMisura;
+create table AR (Cd_AR NVARCHAR(20) PRIMARY KEY, Descrizione NVARCHAR(80), Cd_ARMisura NVARCHAR(2), Fittizio BIT, Lotti BIT);
+create table ARARMisura (Cd_AR NVARCHAR(20), Cd_ARMisura NVARCHAR(2), TipoARMisura NVARCHAR(1), UMFatt DECIMAL(18,6), Ordine INT);
+create table ARAlias (Alias NVARCHAR(40) PRIMARY KEY, Cd_AR NVARCHAR(20), Cd_ARMisura NVARCHAR(2));
+create table ARCodCF (Cd_AR NVARCHAR(20), Cd_CF NVARCHAR(20), ARCodCF NVARCHAR(40), Descrizione NVARCHAR(80));
+create table ARLotto (Cd_AR NVARCHAR(20), Cd_ARLotto NVARCHAR(20), DataScadenza DATETIME);
+create table CF (Cd_CF NVARCHAR(20) PRIMARY KEY, Descrizione NVARCHAR(80), TipoCF NVARCHAR(1), Indirizzo NVARCHAR(80), Localita NVARCHAR(60));
+create view xmovs_CF as select * from CF;
+create table CFDest (Cd_CFDest NVARCHAR(20) PRIMARY KEY, Cd_CF NVARCHAR(20), Descrizione NVARCHAR(80), Indirizzo NVARCHAR(80), Localita NVARCHAR(60));
+create view xmovs_CFDest as select * from CFDest;
+create table DOSottoCommessa (Cd_DOSottoCommessa NVARCHAR(20) PRIMARY KEY, Cd_CF NVARCHAR(20), Descrizione NVARCHAR(80));
+create table DOCaricatore (Cd_DOCaricatore NVARCHAR(20) PRIMARY KEY, Descrizione NVARCHAR(80), Targa NVARCHAR(20));
+create table MG (Cd_MG NVARCHAR(20) PRIMARY KEY, Descrizione NVARCHAR(80));
+create table MGUbicazione (Cd_MG NVARCHAR(20), Cd_MGUbicazione NVARCHAR(20), Descrizione NVARCHAR(80), Capienza DECIMAL(18,3), PRIMARY KEY (Cd_MG, Cd_MGUbicazione));
+create table MGEsercizio (Cd_MGEsercizio NVARCHAR(4) PRIMARY KEY, Descrizione NVARCHAR(40), DataInizio DATETIME, DataFine DATETIME, Chiuso BIT);
+-- The stock: one row per item, store, bin, lot and sub-order.
+create table MGGiac (Cd_MGEsercizio NVARCHAR(4), Cd_AR NVARCHAR(20), Cd_MG NVARCHAR(20), Cd_MGUbicazione NVARCHAR(20), Cd_ARLotto NVARCHAR(20), Cd_DOSottoCommessa NVARCHAR(20), Quantita DECIMAL(18,3));
+create table xMOBC (Cd_xMOBC NVARCHAR(20) PRIMARY KEY, Descrizione NVARCHAR(80), Tipo INT, Cd_Tipo NVARCHAR(20), Detail BIT, Posizione INT);
+create table xMOBCStruttura (Cd_xMOBC NVARCHAR(20), Codice NVARCHAR(20), Ordine INT, CampoDb NVARCHAR(40), AI NVARCHAR(4), LunghezzaMin INT, LunghezzaMax INT);
+create table xMODOBC (Cd_DO NVARCHAR(3), Cd_xMOBC NVARCHAR(20), OrdineBC INT);
+-- ERP documents (headers and lines) and which document types may be picked into which.
+create table DOTes (Id_DOTes INTEGER PRIMARY KEY, Cd_DO NVARCHAR(3), NumeroDoc INT, DataDoc DATETIME, DataConsegna DATETIME, Cd_CF NVARCHAR(20), Cd_CFDest NVARCHAR(20), Cd_DOSottoCommessa NVARCHAR(20), Cd_MG_P NVARCHAR(20), Cd_MG_A NVARCHAR(20), Cd_xMOCodSpe NVARCHAR(20), xListaCarico NVARCHAR(20), NotePiede NVARCHAR(200), Stampato BIT);
+create table DORig (Id_DORig INTEGER PRIMARY KEY, Id_DOTes INT, Riga INT, Cd_AR NVARCHAR(20), Cd_ARMisura NVARCHAR(2), Cd_ARLotto NVARCHAR(20), Cd_MG_P NVARCHAR(20), Cd_MGUbicazione_P NVARCHAR(20), Cd_MG_A NVARCHAR(20), Cd_MGUbicazione_A NVARCHAR(20), Qta DECIMAL(18,3), QtaEvadibile DECIMAL(18,3));
+create view xmovs_DOTes as select t.*, c.Descrizione as CF_Descrizione from DOTes t left join CF c on c.Cd_CF = t.Cd_CF;
+create view xmovs_DORig as select r.*, a.Descrizione as AR_Descrizione from DORig r left join AR a on a.Cd_AR = r.Cd_AR;
+create table DODOPrel (Cd_DO NVARCHAR(3), Cd_DO_Prelevabile NVARCHAR(3));

@@ -11,8 +11,38 @@ insert into xMOMenu values (1, 'Ricezione merce', 'DO', 'DDF', 'truck', '#2e7d32
 insert into DO values
     ('DDF', 'DDT fornitore', 'DO', 'F', 0, '<rows><row><Campo>xLottoFornitore</Campo><Descrizione>Lotto fornitore</Descrizione><Obbligatorio>1</Obbligatorio></row><row><Campo>xNote</Campo><Descrizione>Note di ricezione</Descrizione><Obbligatorio>0</Obbligatorio></row></rows>'),
     ('DDT', 'DDT cliente', 'DO', 'C', 1, ''),
-    ('OVC', 'Ordine cliente', 'PR', 'C', 1, null),
+    ('PRL', 'Prelievo da ordini', 'PR', 'C', 1, null),
     ('SPE', 'Spedizione', 'SP', 'C', 1, '');
-insert into xMOOperatoreDO values ('MARIO', 'DDF'), ('MARIO', 'DDT'), ('MARIO', 'OVC'), ('MARIO', 'SPE'), ('LUCA', 'DDF');
+insert into xMOOperatoreDO values ('MARIO', 'DDF'), ('MARIO', 'DDT'), ('MARIO', 'PRL'), ('MARIO', 'SPE'), ('LUCA', 'DDF');
 insert into xMOLinea values ('L01', 'Linea confezionamento', null), ('L02', 'Linea etichettatura', 'MARIO'), ('L03', 'Linea pallet', 'LUCA');
 insert into xMOListener values ('STAMPA1', 'Stampante ufficio spedizioni', null, '127.0.0.1', 9100), ('STAMPA2', 'Stampante banchina', 'TERM02', '127.0.0.1', 9101);
+insert into ARMisura values ('PZ', 'Pezzi'), ('CF', 'Confezione'), ('KG', 'Chilogrammi'), ('CT', 'Cartone');
+insert into AR values ('OLIO1L', 'Olio extravergine 1 l', 'PZ', 0, 1), ('PASTA500', 'Pasta di semola 500 g', 'PZ', 0, 1),
+    ('CAFFE250', 'Caffè macinato 250 g', 'PZ', 0, 0), ('ZUCCHERO', 'Zucchero semolato sfuso', 'KG', 0, 0), ('SPESE', 'Spese di trasporto', 'PZ', 1, 0);
+insert into ARARMisura values ('OLIO1L', 'PZ', 'V', 1, 1), ('OLIO1L', 'CT', 'V', 12, 2), ('OLIO1L', 'CF', 'A', 6, 3),
+    ('PASTA500', 'PZ', 'V', 1, 1), ('PASTA500', 'CT', 'A', 24, 2), ('CAFFE250', 'PZ', 'V', 1, 1), ('ZUCCHERO', 'KG', 'V', 1, 1);
+insert into ARAlias values ('8001234500017', 'OLIO1L', 'PZ'), ('18001234500014', 'OLIO1L', 'CT'), ('8009876500026', 'PASTA500', 'PZ');
+insert into CF values ('C0001', 'Alimentari Fontana Snc', 'C', 'Via Roma 12', 'Bergamo'), ('C0002', 'Market Colli Srl', 'C', 'Viale Europa 3', 'Brescia'),
+    ('F0001', 'Frantoio Valle Oliva', 'F', 'Strada Ulivi 5', 'Bari'), ('F0002', 'Pastificio Sole Spa', 'F', 'Via Grano 1', 'Foggia');
+insert into ARCodCF values ('OLIO1L', 'C0001', 'FON-OLIO', 'Olio EVO Fontana'), ('PASTA500', 'F0002', 'PS-500', 'Semola 500');
+insert into ARLotto values ('OLIO1L', 'L2601', '2027-06-30 00:00:00'), ('OLIO1L', 'L2602', '2027-09-30 00:00:00'), ('OLIO1L', 'L2599', '2026-10-31 00:00:00'),
+    ('PASTA500', 'P100', '2027-12-31 00:00:00');
+insert into CFDest values ('D0001', 'C0001', 'Punto vendita centro', 'Via Roma 12', 'Bergamo'), ('D0002', 'C0001', 'Punto vendita stazione', 'Piazzale Stazione 1', 'Bergamo'),
+    ('D0003', 'C0002', 'Magazzino Colli', 'Via Industria 8', 'Brescia');
+insert into DOSottoCommessa values ('SC-FON-01', 'C0001', 'Promozione autunno Fontana'), ('SC-COL-01', 'C0002', 'Rifornimento Colli');
+insert into DOCaricatore values ('TRASP1', 'Trasporti Bianchi', 'FG123AB'), ('TRASP2', 'Autolinee Verdi', 'EX456CD');
+insert into MG values ('MG1', 'Magazzino centrale'), ('MG2', 'Deposito esterno');
+insert into MGUbicazione values ('MG1', 'A-01', 'Scaffale A ripiano 1', 100), ('MG1', 'A-02', 'Scaffale A ripiano 2', 100),
+    ('MG1', 'B-01', 'Scaffale B ripiano 1', 50), ('MG1', 'RIC', 'Area ricevimento', 1000), ('MG2', 'E-01', 'Deposito fila 1', 200);
+insert into MGEsercizio values ('2025', 'Esercizio 2025', '2025-01-01 00:00:00', '2025-12-31 00:00:00', 1), ('2026', 'Esercizio 2026', '2026-01-01 00:00:00', '2026-12-31 00:00:00', 0);
+insert into MGGiac values ('2026', 'OLIO1L', 'MG1', 'A-01', 'L2601', null, 40), ('2026', 'OLIO1L', 'MG1', 'A-02', 'L2602', null, 60),
+    ('2026', 'OLIO1L', 'MG1', 'A-01', 'L2599', null, 0), ('2026', 'PASTA500', 'MG1', 'A-02', 'P100', 'SC-FON-01', 30),
+    ('2026', 'CAFFE250', 'MG1', 'B-01', null, null, 50), ('2026', 'ZUCCHERO', 'MG2', 'E-01', null, null, 120),
+    ('2026', 'PASTA500', 'MG1', 'RIC', 'P100', null, 48);
+insert into xMOBC values ('GS1-128', 'GS1-128 articolo, lotto e quantità', 1, 'GS1', 1, 1), ('Ean13 ', 'EAN 13 articolo', 2, 'EAN', 0, 2),
+    ('SSCC', 'Etichetta collo SSCC', 1, 'GS1', 0, 3);
+insert into xMOBCStruttura values ('GS1-128', 'GTIN', 1, 'Cd_AR', '01', 14, 14), ('GS1-128', 'LOTTO', 2, 'Cd_ARLotto', '10', 1, 20),
+    ('GS1-128', 'QTA', 3, 'Quantita', '37', 1, 8), ('Ean13 ', 'EAN ', 1, 'Cd_AR', '', 13, 13), ('Ean13 ', 'PREZZO', 2, 'Prezzo', '', 0, 5),
+    ('SSCC', 'SSCC', 1, 'Sscc', '00', 18, 18);
+insert into xMODOBC values ('DDF', 'GS1-128', 1), ('DDF', 'Ean13 ', 2), ('DDT', 'SSCC', 1);
+insert into DODOPrel values ('DDT', 'OVC'), ('DDF', 'OFF'), ('PRL', 'OVC');
