@@ -180,7 +180,7 @@ static class Tds
             case SqlType.Bit: w.U8(1); w.U8((byte)(Convert.ToDouble(v, inv) != 0 ? 1 : 0)); break;
             case SqlType.Float: w.U8(8); w.Bytes(BitConverter.GetBytes(Convert.ToDouble(v, inv))); break;
             case SqlType.DateTime:
-                var t = DateTime.Parse(Convert.ToString(v, inv), inv);
+                if (!DateTime.TryParse(Convert.ToString(v, inv), inv, DateTimeStyles.None, out var t)) { w.U8(0); break; }
                 w.U8(8);
                 w.Bytes(BitConverter.GetBytes((int)(t.Date - new DateTime(1900, 1, 1)).TotalDays));
                 w.Bytes(BitConverter.GetBytes((uint)Math.Round(t.TimeOfDay.TotalMilliseconds * 0.3)));

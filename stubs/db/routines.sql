@@ -145,3 +145,130 @@ select b.Cd_xMOBC, b.Descrizione, b.Tipo, b.Cd_Tipo, b.Detail, b.Posizione, s.Co
 from xMOBC b join xMOBCStruttura s on s.Cd_xMOBC = b.Cd_xMOBC
 where upper(trim(b.Cd_xMOBC)) = upper(trim(@Cd_xMOBC))
 order by s.Ordine
+
+-- name: xmosp_xMORL_Save
+insert into xMORL (Terminale, Cd_Operatore, Cd_DO, DataDoc, Cd_CF, Cd_CFDest, Cd_xMOLinea, NumeroDocRif, DataDocRif, Cd_MG_P, Cd_MG_A, Cd_DOSottoCommessa, Stato)
+select @Terminale, @Cd_Operatore, @Cd_DO, ifnull(datetime(@DataDoc), datetime('now', 'start of day')), nullif(@Cd_CF, ''), nullif(@Cd_CFDest, ''), nullif(@Cd_xMOLinea, ''), @NumeroDocRif,
+    datetime(@DataDocRif), nullif(@Cd_MG_P, ''), nullif(@Cd_MG_A, ''), nullif(@Cd_DOSottoCommessa, ''), 0
+where (ifnull(@Id_xMORL, 0) + 0) = 0 and exists (select 1 from DO where Cd_DO = @Cd_DO);
+update xMORL set Cd_DO = @Cd_DO, DataDoc = ifnull(datetime(@DataDoc), DataDoc), Cd_CF = nullif(@Cd_CF, ''), Cd_CFDest = nullif(@Cd_CFDest, ''), Cd_xMOLinea = nullif(@Cd_xMOLinea, ''),
+    NumeroDocRif = @NumeroDocRif, DataDocRif = datetime(@DataDocRif), Cd_MG_P = nullif(@Cd_MG_P, ''), Cd_MG_A = nullif(@Cd_MG_A, ''), Cd_DOSottoCommessa = nullif(@Cd_DOSottoCommessa, '')
+where Id_xMORL = @Id_xMORL and Stato = 0;
+select case when Id is null then -1 else 1 end as Result, case when Id is null then 'Documento non salvato: tipo sconosciuto o documento chiuso' end as Msg, Id as Id_xMORL
+from (select case when (ifnull(@Id_xMORL, 0) + 0) <> 0 then (select Id_xMORL from xMORL where Id_xMORL = @Id_xMORL and Stato = 0)
+    when exists (select 1 from DO where Cd_DO = @Cd_DO) then last_insert_rowid() end as Id);
+
+-- name: xmosp_xMORLRig_Save
+insert into xMORLRig (Id_xMORL, Cd_AR, Cd_MG_P, Cd_MGUbicazione_P, Cd_MG_A, Cd_MGUbicazione_A, Cd_ARLotto, DataScadenza, Matricola, Cd_ARMisura, UMFatt, Quantita, Barcode,
+    Cd_DOSottoCommessa, PackListRef, Id_DORig, ExtFld)
+select @Id_xMORL, @Cd_AR, nullif(@Cd_MG_P, ''), nullif(@Cd_MGUbicazione_P, ''), nullif(@Cd_MG_A, ''), nullif(@Cd_MGUbicazione_A, ''), nullif(@Cd_ARLotto, ''), datetime(@DataScadenza),
+    nullif(@Matricola, ''), @Cd_ARMisura, ifnull(cast(nullif(@UMFatt, '') as real), 1), @Quantita, @Barcode, nullif(@Cd_DOSottoCommessa, ''), nullif(@PackListRef, ''), nullif(@Id_DORig, 0), @ExtFld
+where exists (select 1 from xMORL where Id_xMORL = @Id_xMORL and Stato = 0)
+  and (@EseguiControlli = 0 or (exists (select 1 from AR where Cd_AR = @Cd_AR) and @Quantita > 0));
+select case when changes() = 1 then 1 when not exists (select 1 from xMORL where Id_xMORL = @Id_xMORL and Stato = 0) then -1
+        when not exists (select 1 from AR where Cd_AR = @Cd_AR) then -2 else -3 end as Result,
+    case when changes() = 1 then null when not exists (select 1 from xMORL where Id_xMORL = @Id_xMORL and Stato = 0) then 'Documento inesistente o chiuso'
+        when not exists (select 1 from AR where Cd_AR = @Cd_AR) then 'Articolo ' || ifnull(@Cd_AR, '') || ' sconosciuto' else 'La quantità deve essere maggiore di zero' end as Msg;
+
+-- name: xmofn_xMORLRig_AR(@Terminale, @Cd_Operatore, @Id_xMORL)
+select r.Cd_AR, a.Descrizione, r.Cd_ARMisura, sum(r.Quantita) as Quantita, count(*) as Letture
+from xMORLRig r join AR a on a.Cd_AR = r.Cd_AR where r.Id_xMORL = @Id_xMORL group by r.Cd_AR, a.Descrizione, r.Cd_ARMisura
+
+-- name: xmofn_xMORLRig_Totali(@Terminale, @Cd_Operatore, @Id_xMORL)
+select count(r.Id_xMORLRig) as Righe, count(distinct r.Cd_AR) as Articoli, ifnull(sum(r.Quantita * r.UMFatt), 0) as Quantita,
+    ifnull((select sum(d.QtaEvadibile) from DORig d join xMORLPrelievo p on p.Id_DOTes = d.Id_DOTes where p.Id_xMORL = @Id_xMORL), 0) as QtaDaPrelevare
+from xMORLRig r where r.Id_xMORL = @Id_xMORL
+
+-- name: xmofn_xMORLRig_Info_Letture_AR(@Terminale, @Cd_Operatore, @Id_xMORL)
+select Cd_AR, count(*) as Letture, sum(Quantita) as Quantita, max(Id_xMORLRig) as Id_xMORLRig, max(DataOra) as DataOra
+from xMORLRig where Id_xMORL = @Id_xMORL group by Cd_AR
+
+-- name: xmofn_xMORLRig_GetUbicazione(@Terminale, @Cd_Operatore, @Id_xMORL, @Cd_MG, @Cd_AR, @Posizione)
+select Cd_MG, Cd_MGUbicazione, sum(Quantita) as Quantita from MGGiac
+where Cd_AR = @Cd_AR and Cd_MG = ifnull(nullif(@Cd_MG, ''), (select ifnull(Cd_MG_P, Cd_MG_A) from xMORL where Id_xMORL = @Id_xMORL))
+group by Cd_MG, Cd_MGUbicazione having sum(Quantita) > 0 order by sum(Quantita) desc limit 1
+
+-- name: xmosp_xMORLLast_Del
+delete from xMORLRig where Id_xMORLRig = (select max(Id_xMORLRig) from xMORLRig where Id_xMORL = @Id_xMORL_Del);
+select changes() as Result;
+
+-- name: xmosp_xMORLRig_Del
+delete from xMORLRig where Id_xMORLRig = @Id_xMORLRig_Del;
+select changes() as Result;
+
+-- name: xmosp_Sscc_Validate
+select case when s.Sscc is null and @EseguiControlli = 1 then -1 when r.Id_xMORLRig is not null then -2 else 1 end as Result,
+    case when s.Sscc is null and @EseguiControlli = 1 then 'SSCC ' || ifnull(@Sscc, '') || ' sconosciuto' when r.Id_xMORLRig is not null then 'SSCC già letto' end as Msg,
+    s.Cd_AR, s.Cd_ARLotto, s.Quantita
+from (select 1) left join Sscc s on s.Sscc = @Sscc left join xMORLRig r on r.Id_xMORL = @Id_xMORL and r.Barcode = @Sscc
+limit 1
+
+-- name: xmosp_IDDR_Validate
+select case when d.Id_DORig is null then -1 when d.QtaEvadibile <= 0 then -2 else 1 end as Result,
+    case when d.Id_DORig is null then 'Riga non appartenente ai documenti prelevati' when d.QtaEvadibile <= 0 then 'Riga già evasa' end as Msg
+from (select 1) left join DORig d on d.Id_DORig = @Id_DORig and d.Id_DOTes in (select Id_DOTes from xMORLPrelievo where Id_xMORL = @Id_xMORL)
+
+-- name: xmosp_xMORLPiede_Save
+update xMORL set Targa = @Targa, Cd_DOCaricatore = nullif(@Cd_DOCaricatore, ''), PesoExtraMks = cast(nullif(@PesoExtraMks, '') as real),
+    VolumeExtraMks = cast(nullif(@VolumeExtraMks, '') as real), NotePiede = @NotePiede
+where Id_xMORL = @Id_xMORL;
+select case when changes() = 1 then 1 else -1 end as Result;
+
+-- name: xmosp_xMORLPiede_ChiudiSpedizione
+update xMORL set Stato = 1 where Id_xMORL = @Id_xMORL and Stato = 0;
+select case when changes() = 1 then 1 else -1 end as Result, case when changes() = 0 then 'Documento inesistente o già chiuso' end as Msg;
+
+-- name: xmofn_DOAperti(@Terminale, @Cd_Operatore, @Filtro)
+select r.Id_xMORL, r.Cd_DO, d.Descrizione as DO_Descrizione, r.DataDoc, r.Cd_CF, c.Descrizione as CF_Descrizione, r.Terminale, r.Cd_Operatore,
+    (select count(*) from xMORLRig x where x.Id_xMORL = r.Id_xMORL) as Righe
+from xMORL r join DO d on d.Cd_DO = r.Cd_DO left join CF c on c.Cd_CF = r.Cd_CF
+where r.Stato = 0 and (ifnull(@Filtro, '') = '' or r.Cd_DO like '%' || @Filtro || '%' or c.Descrizione like '%' || @Filtro || '%' or r.Cd_CF like '%' || @Filtro || '%')
+
+-- name: xmosp_xMORL_Del
+delete from xMORLRig where Id_xMORL = @Id_xMORL;
+delete from xMORLPrelievo where Id_xMORL = @Id_xMORL;
+delete from xMORL where Id_xMORL = @Id_xMORL;
+select changes() as Result;
+
+-- name: xmofn_DORistampa(@Terminale, @Cd_Operatore, @Filtro)
+select t.Id_DOTes, t.Cd_DO, t.NumeroDoc, t.DataDoc, t.Cd_CF, c.Descrizione as CF_Descrizione
+from DOTes t join CF c on c.Cd_CF = t.Cd_CF
+where t.Stampato = 1 and (ifnull(@Filtro, '') = '' or t.NumeroDoc = @Filtro or c.Descrizione like '%' || @Filtro || '%' or t.Cd_CF like '%' || @Filtro || '%')
+
+-- name: xmofn_DOTes_Prel(@Terminale, @Cd_Operatore, @Cd_DO, @Cd_CF, @Cd_CFDest, @Id_xMORL)
+select t.Id_DOTes, t.Cd_DO, t.NumeroDoc, t.DataDoc, t.DataConsegna, t.Cd_CF, t.Cd_CFDest, t.Cd_DOSottoCommessa, t.Cd_MG_P, t.Cd_MG_A,
+    exists (select 1 from xMORLPrelievo p where p.Id_DOTes = t.Id_DOTes and p.Id_xMORL = @Id_xMORL) as Selezionato,
+    (select sum(QtaEvadibile) from DORig r where r.Id_DOTes = t.Id_DOTes) as QtaEvadibile
+from DOTes t join DODOPrel p on p.Cd_DO_Prelevabile = t.Cd_DO and p.Cd_DO = @Cd_DO
+where (ifnull(@Cd_CF, '') = '' or t.Cd_CF = @Cd_CF) and (ifnull(@Cd_CFDest, '') = '' or t.Cd_CFDest = @Cd_CFDest)
+  and exists (select 1 from DORig r where r.Id_DOTes = t.Id_DOTes and r.QtaEvadibile > 0)
+
+-- name: xmosp_xMORLPrelievo_Validate
+select case when count(t.Id_DOTes) = 0 then -1 when count(p.Cd_DO) < count(t.Id_DOTes) then -2 when count(distinct t.Cd_CF) > 1 then -3 else 1 end as Result,
+    case when count(t.Id_DOTes) = 0 then 'Nessun documento' when count(p.Cd_DO) < count(t.Id_DOTes) then 'Documenti non prelevabili da ' || ifnull(@Cd_DO, '')
+        when count(distinct t.Cd_CF) > 1 then 'I documenti sono di clienti diversi' end as Msg
+from DOTes t left join DODOPrel p on p.Cd_DO_Prelevabile = t.Cd_DO and p.Cd_DO = @Cd_DO
+where instr(',' || replace(ifnull(@Id_DOTess, ''), ' ', '') || ',', ',' || t.Id_DOTes || ',') > 0
+
+-- name: xmosp_xMORLPrelievo_SaveRL
+insert into xMORL (Terminale, Cd_Operatore, Cd_DO, DataDoc, Cd_CF, Cd_CFDest, Cd_MG_P, Cd_MG_A, Cd_DOSottoCommessa, Stato)
+select @Terminale, @Cd_Operatore, @Cd_DO, datetime('now', 'start of day'), Cd_CF, Cd_CFDest, Cd_MG_P, Cd_MG_A, Cd_DOSottoCommessa, 0
+from DOTes where instr(',' || replace(ifnull(@Id_DOTess, ''), ' ', '') || ',', ',' || Id_DOTes || ',') > 0 and (ifnull(@Id_xMORL, 0) + 0) = 0
+order by Id_DOTes limit 1;
+select case when (ifnull(@Id_xMORL, 0) + 0) = 0 and changes() = 0 then -1 else 1 end as Result,
+    case when (ifnull(@Id_xMORL, 0) + 0) <> 0 then @Id_xMORL when changes() = 1 then last_insert_rowid() end as Id_xMORL;
+
+-- name: xmosp_xMORLPrelievo_Save
+delete from xMORLPrelievo where Id_xMORL = @Id_xMORL;
+insert into xMORLPrelievo (Id_xMORL, Id_DOTes)
+select @Id_xMORL, Id_DOTes from DOTes where instr(',' || replace(ifnull(@Id_DOTess, ''), ' ', '') || ',', ',' || Id_DOTes || ',') > 0;
+select 1 as Result, changes() || ' documenti prelevati' as Msg;
+
+-- name: xmofn_xMORLPrelievo_Azzera(@Terminale, @Cd_Operatore, @Id_xMORL)
+select d.Id_DOTes, d.Id_DORig, d.Cd_AR, d.QtaEvadibile, ifnull(sum(r.Quantita * r.UMFatt), 0) as QtaPrelevata, d.QtaEvadibile - ifnull(sum(r.Quantita * r.UMFatt), 0) as QtaResidua
+from xMORLPrelievo p join DORig d on d.Id_DOTes = p.Id_DOTes left join xMORLRig r on r.Id_xMORL = p.Id_xMORL and r.Id_DORig = d.Id_DORig
+where p.Id_xMORL = @Id_xMORL group by d.Id_DOTes, d.Id_DORig, d.Cd_AR, d.QtaEvadibile
+
+-- name: xmofn_xMORLPrelievo_NotePiede(@Id_xMORL)
+select t.Id_DOTes, t.NumeroDoc, t.NotePiede from xMORLPrelievo p join DOTes t on t.Id_DOTes = p.Id_DOTes
+where p.Id_xMORL = @Id_xMORL and ifnull(t.NotePiede, '') <> ''

@@ -36,3 +36,16 @@ create table DORig (Id_DORig INTEGER PRIMARY KEY, Id_DOTes INT, Riga INT, Cd_AR 
 create view xmovs_DOTes as select t.*, c.Descrizione as CF_Descrizione from DOTes t left join CF c on c.Cd_CF = t.Cd_CF;
 create view xmovs_DORig as select r.*, a.Descrizione as AR_Descrizione from DORig r left join AR a on a.Cd_AR = r.Cd_AR;
 create table DODOPrel (Cd_DO NVARCHAR(3), Cd_DO_Prelevabile NVARCHAR(3));
+-- Document capture (RL): a header with its read lines, and the ERP documents picked into it.
+create table xMORL (Id_xMORL INTEGER PRIMARY KEY, Terminale NVARCHAR(50), Cd_Operatore NVARCHAR(20), Cd_DO NVARCHAR(3), DataDoc DATETIME, Cd_CF NVARCHAR(20), Cd_CFDest NVARCHAR(20),
+    Cd_xMOLinea NVARCHAR(20), NumeroDocRif NVARCHAR(20), DataDocRif DATETIME, Cd_MG_P NVARCHAR(20), Cd_MG_A NVARCHAR(20), Cd_DOSottoCommessa NVARCHAR(20), Stato INT default 0,
+    Targa NVARCHAR(20), Cd_DOCaricatore NVARCHAR(20), PesoExtraMks DECIMAL(18,3), VolumeExtraMks DECIMAL(18,3), NotePiede NVARCHAR(200), Cd_xMOCodSpe NVARCHAR(20));
+create table xMORLRig (Id_xMORLRig INTEGER PRIMARY KEY, Id_xMORL INT, Cd_AR NVARCHAR(20), Cd_MG_P NVARCHAR(20), Cd_MGUbicazione_P NVARCHAR(20), Cd_MG_A NVARCHAR(20), Cd_MGUbicazione_A NVARCHAR(20),
+    Cd_ARLotto NVARCHAR(20), DataScadenza DATETIME, Matricola NVARCHAR(40), Cd_ARMisura NVARCHAR(2), UMFatt DECIMAL(18,6), Quantita DECIMAL(18,3), Barcode NVARCHAR(80), Cd_DOSottoCommessa NVARCHAR(20),
+    PackListRef NVARCHAR(20), Id_DORig INT, ExtFld NVARCHAR(4000), DataOra DATETIME default current_timestamp);
+create table xMORLPrelievo (Id_xMORL INT, Id_DOTes INT);
+create table Sscc (Sscc NVARCHAR(18) PRIMARY KEY, Cd_AR NVARCHAR(20), Cd_ARLotto NVARCHAR(20), Quantita DECIMAL(18,3));
+create view xmovs_xMORL as select r.*, d.Descrizione as DO_Descrizione, c.Descrizione as CF_Descrizione from xMORL r left join DO d on d.Cd_DO = r.Cd_DO left join CF c on c.Cd_CF = r.Cd_CF;
+create view xmovs_xMORLRig as select r.*, a.Descrizione as AR_Descrizione from xMORLRig r left join AR a on a.Cd_AR = r.Cd_AR;
+-- Types of columns that routines compute rather than read from a table.
+create table xMOTipiCalcolati (Selezionato BIT, DefaultMisura BIT);

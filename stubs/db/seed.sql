@@ -46,3 +46,15 @@ insert into xMOBCStruttura values ('GS1-128', 'GTIN', 1, 'Cd_AR', '01', 14, 14),
     ('SSCC', 'SSCC', 1, 'Sscc', '00', 18, 18);
 insert into xMODOBC values ('DDF', 'GS1-128', 1), ('DDF', 'Ean13 ', 2), ('DDT', 'SSCC', 1);
 insert into DODOPrel values ('DDT', 'OVC'), ('DDF', 'OFF'), ('PRL', 'OVC');
+insert into DO values ('OVC', 'Ordine cliente', null, 'C', 0, null), ('OFF', 'Ordine fornitore', null, 'F', 0, null);
+insert into DOTes values (101, 'OVC', 501, '2026-12-01 00:00:00', '2026-12-15 00:00:00', 'C0001', 'D0001', 'SC-FON-01', 'MG1', null, 'SP-01', 'LC-01', 'Consegna mattina', 1),
+    (102, 'OVC', 502, '2026-12-02 00:00:00', '2026-12-15 00:00:00', 'C0001', 'D0001', null, 'MG1', null, 'SP-01', 'LC-01', 'Scaricare sul retro', 1),
+    (103, 'OVC', 503, '2026-12-03 00:00:00', null, 'C0001', 'D0002', null, 'MG1', null, 'SP-02', null, null, 0),
+    (104, 'OVC', 504, '2026-12-04 00:00:00', '2026-12-18 00:00:00', 'C0002', 'D0003', 'SC-COL-01', 'MG1', null, 'SP-02', 'LC-02', null, 0),
+    (105, 'OFF', 901, '2026-11-28 00:00:00', '2026-12-10 00:00:00', 'F0001', null, null, null, 'MG1', null, null, null, 1);
+insert into DORig values (1001, 101, 1, 'OLIO1L', 'PZ', null, 'MG1', null, null, null, 12, 12), (1002, 101, 2, 'PASTA500', 'PZ', null, 'MG1', null, null, null, 24, 24),
+    (1003, 102, 1, 'CAFFE250', 'PZ', null, 'MG1', null, null, null, 10, 10), (1004, 103, 1, 'OLIO1L', 'PZ', null, 'MG1', null, null, null, 6, 0),
+    (1005, 104, 1, 'CAFFE250', 'PZ', null, 'MG1', null, null, null, 20, 20), (1006, 105, 1, 'OLIO1L', 'CT', null, null, null, 'MG1', null, 10, 10);
+insert into Sscc values ('380123450000000017', 'OLIO1L', 'L2601', 12), ('380123450000000024', 'PASTA500', 'P100', 24);
+insert into xMORL (Id_xMORL, Terminale, Cd_Operatore, Cd_DO, DataDoc, Cd_CF, Cd_MG_A, Stato) values (1, 'TERM02', 'LUCA', 'DDF', '2026-12-10 00:00:00', 'F0002', 'MG1', 0);
+insert into xMORLRig (Id_xMORL, Cd_AR, Cd_MG_A, Cd_MGUbicazione_A, Cd_ARLotto, Cd_ARMisura, UMFatt, Quantita) values (1, 'PASTA500', 'MG1', 'RIC', 'P100', 'PZ', 1, 48);
