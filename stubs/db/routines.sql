@@ -272,3 +272,99 @@ where p.Id_xMORL = @Id_xMORL group by d.Id_DOTes, d.Id_DORig, d.Cd_AR, d.QtaEvad
 -- name: xmofn_xMORLPrelievo_NotePiede(@Id_xMORL)
 select t.Id_DOTes, t.NumeroDoc, t.NotePiede from xMORLPrelievo p join DOTes t on t.Id_DOTes = p.Id_DOTes
 where p.Id_xMORL = @Id_xMORL and ifnull(t.NotePiede, '') <> ''
+
+-- name: xmofn_xMOCodSpe(@Terminale, @Cd_Operatore, @Cd_xMOCodSpe, @Ordinamento)
+select * from (
+    select s.Cd_xMOCodSpe, s.Descrizione, s.DataSpedizione, s.Cd_DOCaricatore, count(t.Id_DOTes) as Documenti
+    from xMOCodSpe s left join DOTes t on t.Cd_xMOCodSpe = s.Cd_xMOCodSpe
+    where ifnull(@Cd_xMOCodSpe, '') = '' or s.Cd_xMOCodSpe = @Cd_xMOCodSpe
+    group by s.Cd_xMOCodSpe, s.Descrizione, s.DataSpedizione, s.Cd_DOCaricatore
+    order by case when @Ordinamento = 1 then s.DataSpedizione end desc, s.Cd_xMOCodSpe)
+
+-- name: xmofn_xMOCodSpe_Search(@Terminale, @Cd_Operatore, @Filtro)
+select t.Id_DOTes, t.Cd_xMOCodSpe, t.Cd_DO, t.NumeroDoc, t.DataDoc, t.Cd_CF, c.Descrizione as CF_Descrizione
+from DOTes t join xMOCodSpe s on s.Cd_xMOCodSpe = t.Cd_xMOCodSpe left join CF c on c.Cd_CF = t.Cd_CF
+where ifnull(@Filtro, '') = '' or t.Cd_xMOCodSpe like '%' || @Filtro || '%' or s.Descrizione like '%' || @Filtro || '%'
+
+-- name: xmofn_xListaCarico(@Terminale, @Cd_Operatore, @xListaCarico)
+select l.xListaCarico, l.Descrizione, l.DataCarico, l.Targa, count(t.Id_DOTes) as Documenti
+from xListaCarico l left join DOTes t on t.xListaCarico = l.xListaCarico
+where ifnull(@xListaCarico, '') = '' or l.xListaCarico = @xListaCarico
+group by l.xListaCarico, l.Descrizione, l.DataCarico, l.Targa
+
+-- name: xmofn_xListaCarico_Search(@Terminale, @Cd_Operatore, @Filtro)
+select t.Id_DOTes, t.xListaCarico, t.Cd_DO, t.NumeroDoc, t.DataDoc, t.Cd_CF, c.Descrizione as CF_Descrizione
+from DOTes t join xListaCarico l on l.xListaCarico = t.xListaCarico left join CF c on c.Cd_CF = t.Cd_CF
+where ifnull(@Filtro, '') = '' or t.xListaCarico like '%' || @Filtro || '%' or l.Descrizione like '%' || @Filtro || '%'
+
+-- name: xmosp_xMOSpedizione_SaveRL
+insert into xMORL (Terminale, Cd_Operatore, Cd_DO, DataDoc, Cd_CF, Cd_CFDest, Cd_MG_P, Cd_DOSottoCommessa, Cd_xMOCodSpe, Stato)
+select @Terminale, @Cd_Operatore, @Cd_DO, datetime('now', 'start of day'), Cd_CF, Cd_CFDest, Cd_MG_P, Cd_DOSottoCommessa, Cd_xMOCodSpe, 0
+from DOTes where instr(',' || replace(ifnull(@Id_DOTess, ''), ' ', '') || ',', ',' || Id_DOTes || ',') > 0 order by Id_DOTes limit 1;
+insert into xMORLPrelievo (Id_xMORL, Id_DOTes)
+select (select max(Id_xMORL) from xMORL), Id_DOTes from DOTes where instr(',' || replace(ifnull(@Id_DOTess, ''), ' ', '') || ',', ',' || Id_DOTes || ',') > 0 and changes() = 1;
+select case when changes() = 0 then -1 else 1 end as Result, case when changes() > 0 then (select max(Id_xMORL) from xMORL) end as Id_xMORL;
+
+-- name: xmosp_xListaCarico_SaveRL
+insert into xMORL (Terminale, Cd_Operatore, Cd_DO, DataDoc, Cd_CF, Cd_CFDest, Cd_MG_P, Cd_DOSottoCommessa, Stato)
+select @Terminale, @Cd_Operatore, @Cd_DO, datetime('now', 'start of day'), Cd_CF, Cd_CFDest, Cd_MG_P, Cd_DOSottoCommessa, 0 from DOTes where Id_DOTes = @Id_DOTes;
+insert into xMORLPrelievo (Id_xMORL, Id_DOTes) select last_insert_rowid(), @Id_DOTes where changes() = 1;
+select case when changes() = 1 then 1 else -1 end as Result, case when changes() = 1 then (select max(Id_xMORL) from xMORLPrelievo where Id_DOTes = @Id_DOTes) end as Id_xMORL;
+
+-- name: xmofn_xMORLRigPackingList(@Terminale, @Cd_Operatore, @Id_xMORL)
+select r.PackListRef, count(*) as Righe, sum(r.Quantita) as Quantita, p.Id_xMORLPackListRef, p.Cd_xMOUniLog, p.PesoLordoMks
+from xMORLRig r left join xMORLPackListRef p on p.Id_xMORL = r.Id_xMORL and p.PackListRef = r.PackListRef
+where r.Id_xMORL = @Id_xMORL and r.PackListRef is not null
+group by r.PackListRef, p.Id_xMORLPackListRef, p.Cd_xMOUniLog, p.PesoLordoMks
+
+-- name: xmofn_xMORLRigPackingList_GetNew(@Terminale, @Cd_Operatore, @Id_xMORL)
+select cast(ifnull(max(cast(PackListRef as integer)), 0) + 1 as text) from (
+    select PackListRef from xMORLRig where Id_xMORL = @Id_xMORL union all select PackListRef from xMORLPackListRef where Id_xMORL = @Id_xMORL)
+
+-- name: xmofn_xMORLRigPackingList_AR(@Terminale, @Cd_Operatore, @Id_xMORL)
+select r.Id_xMORLRig as Id_xMORLRigPackList, r.PackListRef, r.Cd_AR, a.Descrizione, r.Cd_ARLotto, r.Cd_ARMisura, r.Quantita
+from xMORLRig r join AR a on a.Cd_AR = r.Cd_AR
+where r.Id_xMORL = @Id_xMORL and r.PackListRef is not null
+
+-- name: xmofn_xMORLRigPackingList_AR_GRP(@Terminale, @Cd_Operatore, @Id_xMORL)
+select r.PackListRef, r.Cd_AR, a.Descrizione, r.Cd_ARMisura, sum(r.Quantita) as Quantita
+from xMORLRig r join AR a on a.Cd_AR = r.Cd_AR
+where r.Id_xMORL = @Id_xMORL and r.PackListRef is not null
+group by r.PackListRef, r.Cd_AR, a.Descrizione, r.Cd_ARMisura
+
+-- name: xmosp_xMORLRigPackList_Del
+update xMORLRig set Quantita = Quantita - @Qta_Del where Id_xMORLRig = @Id_xMORLRigPackList_Del and @Qta_Del > 0 and Quantita >= @Qta_Del;
+select case when changes() = 1 then 1 else -1 end as Result, case when changes() = 0 then 'Quantità da togliere non valida' end as Msg;
+delete from xMORLRig where Id_xMORLRig = @Id_xMORLRigPackList_Del and Quantita = 0;
+
+-- name: xmosp_xMORLRigPackList_Shift
+insert into xMORLRig (Id_xMORL, Cd_AR, Cd_MG_P, Cd_MGUbicazione_P, Cd_MG_A, Cd_MGUbicazione_A, Cd_ARLotto, DataScadenza, Matricola, Cd_ARMisura, UMFatt, Quantita, Barcode,
+    Cd_DOSottoCommessa, PackListRef, Id_DORig, ExtFld)
+select Id_xMORL, Cd_AR, Cd_MG_P, Cd_MGUbicazione_P, Cd_MG_A, Cd_MGUbicazione_A, Cd_ARLotto, DataScadenza, Matricola, Cd_ARMisura, UMFatt, @Qta_New, Barcode,
+    Cd_DOSottoCommessa, @PackListRef_New, Id_DORig, ExtFld
+from xMORLRig where Id_xMORLRig = @Id_xMORLRigPackList and @Qta_New > 0 and Quantita >= @Qta_New and ifnull(@PackListRef_New, '') <> '';
+update xMORLRig set Quantita = Quantita - @Qta_New where Id_xMORLRig = @Id_xMORLRigPackList and changes() = 1;
+select case when changes() = 1 then 1 else -1 end as Result, case when changes() = 0 then 'Quantità da spostare non valida' end as Msg;
+delete from xMORLRig where Id_xMORLRig = @Id_xMORLRigPackList and Quantita = 0;
+
+-- name: xmofn_xMOUniLog(@Terminale, @Cd_Operatore)
+select Cd_xMOUniLog, Descrizione, PesoTaraMks, AltezzaMks, LunghezzaMks, LarghezzaMks from xMOUniLog
+
+-- name: xmofn_xMORLPackListRef(@Terminale, @Cd_Operatore, @Id_xMORL, @PackListRef)
+select p.*, u.Descrizione as UniLog_Descrizione from xMORLPackListRef p left join xMOUniLog u on u.Cd_xMOUniLog = p.Cd_xMOUniLog
+where p.Id_xMORL = @Id_xMORL and p.PackListRef = @PackListRef
+
+-- name: xmosp_xMORLPackListRef_Add
+insert into xMORLPackListRef (Id_xMORL, PackListRef, Cd_xMOUniLog, PesoTaraMks, AltezzaMks, LunghezzaMks, LarghezzaMks)
+select @Id_xMORL, @PackListRef, u.Cd_xMOUniLog, u.PesoTaraMks, u.AltezzaMks, u.LunghezzaMks, u.LarghezzaMks
+from (select 1) left join xMOUniLog u on u.Cd_xMOUniLog = @Cd_xMOUniLog
+where not exists (select 1 from xMORLPackListRef where Id_xMORL = @Id_xMORL and PackListRef = @PackListRef);
+select case when changes() = 1 then 1 else -1 end as Result, case when changes() = 0 then 'Collo già presente' end as Msg,
+    (select Id_xMORLPackListRef from xMORLPackListRef where Id_xMORL = @Id_xMORL and PackListRef = @PackListRef) as Id_xMORLPackListRef;
+
+-- name: xmosp_xMORLPackListRef_Save
+update xMORLPackListRef set Cd_xMOUniLog = nullif(@Cd_xMOUniLog, ''), PesoTaraMks = cast(nullif(@PesoTaraMks, '') as real), PesoNettoMks = cast(nullif(@PesoNettoMks, '') as real),
+    PesoLordoMks = cast(nullif(@PesoLordoMks, '') as real), AltezzaMks = cast(nullif(@AltezzaMks, '') as real), LunghezzaMks = cast(nullif(@LunghezzaMks, '') as real),
+    LarghezzaMks = cast(nullif(@LarghezzaMks, '') as real)
+where Id_xMORLPackListRef = @Id_xMORLPackListRef;
+select case when changes() = 1 then 1 else -1 end as Result;

@@ -49,3 +49,9 @@ create view xmovs_xMORL as select r.*, d.Descrizione as DO_Descrizione, c.Descri
 create view xmovs_xMORLRig as select r.*, a.Descrizione as AR_Descrizione from xMORLRig r left join AR a on a.Cd_AR = r.Cd_AR;
 -- Types of columns that routines compute rather than read from a table.
 create table xMOTipiCalcolati (Selezionato BIT, DefaultMisura BIT);
+-- Shipments, loading lists and packing-list packages.
+create table xMOCodSpe (Cd_xMOCodSpe NVARCHAR(20) PRIMARY KEY, Descrizione NVARCHAR(80), DataSpedizione DATETIME, Cd_DOCaricatore NVARCHAR(20));
+create table xListaCarico (xListaCarico NVARCHAR(20) PRIMARY KEY, Descrizione NVARCHAR(80), DataCarico DATETIME, Targa NVARCHAR(20));
+create table xMOUniLog (Cd_xMOUniLog NVARCHAR(20) PRIMARY KEY, Descrizione NVARCHAR(80), PesoTaraMks DECIMAL(18,3), AltezzaMks DECIMAL(18,3), LunghezzaMks DECIMAL(18,3), LarghezzaMks DECIMAL(18,3));
+create table xMORLPackListRef (Id_xMORLPackListRef INTEGER PRIMARY KEY, Id_xMORL INT, PackListRef NVARCHAR(20), Cd_xMOUniLog NVARCHAR(20), PesoTaraMks DECIMAL(18,3),
+    PesoNettoMks DECIMAL(18,3), PesoLordoMks DECIMAL(18,3), AltezzaMks DECIMAL(18,3), LunghezzaMks DECIMAL(18,3), LarghezzaMks DECIMAL(18,3));

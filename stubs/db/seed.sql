@@ -58,3 +58,6 @@ insert into DORig values (1001, 101, 1, 'OLIO1L', 'PZ', null, 'MG1', null, null,
 insert into Sscc values ('380123450000000017', 'OLIO1L', 'L2601', 12), ('380123450000000024', 'PASTA500', 'P100', 24);
 insert into xMORL (Id_xMORL, Terminale, Cd_Operatore, Cd_DO, DataDoc, Cd_CF, Cd_MG_A, Stato) values (1, 'TERM02', 'LUCA', 'DDF', '2026-12-10 00:00:00', 'F0002', 'MG1', 0);
 insert into xMORLRig (Id_xMORL, Cd_AR, Cd_MG_A, Cd_MGUbicazione_A, Cd_ARLotto, Cd_ARMisura, UMFatt, Quantita) values (1, 'PASTA500', 'MG1', 'RIC', 'P100', 'PZ', 1, 48);
+insert into xMOCodSpe values ('SP-01', 'Giro Bergamo mattina', '2026-12-15 00:00:00', 'TRASP1'), ('SP-02', 'Giro Brescia', '2026-12-16 00:00:00', 'TRASP2');
+insert into xListaCarico values ('LC-01', 'Carico Bianchi 15/12', '2026-12-15 00:00:00', 'FG123AB'), ('LC-02', 'Carico Verdi 18/12', '2026-12-18 00:00:00', 'EX456CD');
+insert into xMOUniLog values ('EPAL', 'Pallet EPAL 80x120', 25, 15, 120, 80), ('CART', 'Cartone 40x30', 0.5, 30, 40, 30);
