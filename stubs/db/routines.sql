@@ -368,3 +368,233 @@ update xMORLPackListRef set Cd_xMOUniLog = nullif(@Cd_xMOUniLog, ''), PesoTaraMk
     LarghezzaMks = cast(nullif(@LarghezzaMks, '') as real)
 where Id_xMORLPackListRef = @Id_xMORLPackListRef;
 select case when changes() = 1 then 1 else -1 end as Result;
+
+-- name: xmosp_xMOTR_Save
+insert into xMOTR (Terminale, Cd_Operatore, Descrizione, DataMov, Cd_MG_P, Cd_MGUbicazione_P, Cd_MG_A, Cd_MGUbicazione_A, Cd_DOSottoCommessa, Cd_xMOProgramma, Stato)
+select @Terminale, @Cd_Operatore, @Descrizione, ifnull(datetime(@DataMov), datetime('now')), nullif(@Cd_MG_P, ''), nullif(@Cd_MGUbicazione_P, ''), nullif(@Cd_MG_A, ''),
+    nullif(@Cd_MGUbicazione_A, ''), nullif(@Cd_DOSottoCommessa, ''), @Cd_xMOProgramma, 0
+where (ifnull(@Id_xMOTR, 0) + 0) = 0;
+update xMOTR set Descrizione = @Descrizione, DataMov = ifnull(datetime(@DataMov), DataMov), Cd_MG_P = nullif(@Cd_MG_P, ''), Cd_MGUbicazione_P = nullif(@Cd_MGUbicazione_P, ''),
+    Cd_MG_A = nullif(@Cd_MG_A, ''), Cd_MGUbicazione_A = nullif(@Cd_MGUbicazione_A, ''), Cd_DOSottoCommessa = nullif(@Cd_DOSottoCommessa, '')
+where Id_xMOTR = @Id_xMOTR and Stato = 0;
+select case when Id is null then -1 else 1 end as Result, case when Id is null then 'Trasferimento inesistente o chiuso' end as Msg, Id as Id_xMOTR
+from (select case when (ifnull(@Id_xMOTR, 0) + 0) = 0 then last_insert_rowid() else (select Id_xMOTR from xMOTR where Id_xMOTR = @Id_xMOTR and Stato = 0) end as Id);
+
+-- name: xmosp_xMOTRRig_P_Save
+update xMOTRRig_P set Quantita = @Quantita, Cd_ARMisura = @Cd_ARMisura where Id_xMOTRRig_P = @Id_xMOTRRig_P and @Quantita > 0;
+insert into xMOTRRig_P (Id_xMOTR, Cd_AR, Cd_ARLotto, Quantita, Cd_ARMisura, Cd_MG_P, Cd_MGUbicazione_P, Cd_DOSottoCommessa)
+select @Id_xMOTR, @Cd_AR, nullif(@Cd_ARLotto, ''), @Quantita, @Cd_ARMisura, @Cd_MG_P, nullif(@Cd_MGUbicazione_P, ''), t.Cd_DOSottoCommessa
+from xMOTR t where t.Id_xMOTR = @Id_xMOTR and t.Stato = 0 and (ifnull(@Id_xMOTRRig_P, 0) + 0) = 0 and @Quantita > 0
+  and @Quantita <= (select ifnull(sum(Quantita), 0) from MGGiac where Cd_AR = @Cd_AR and Cd_MG = @Cd_MG_P and Cd_MGUbicazione is nullif(@Cd_MGUbicazione_P, '')
+      and (ifnull(@Cd_ARLotto, '') = '' or Cd_ARLotto = @Cd_ARLotto));
+select case when Id is not null then 1 when @Quantita <= 0 then -1 else -2 end as Result,
+    case when Id is not null then null when @Quantita <= 0 then 'La quantità deve essere maggiore di zero' else 'Giacenza insufficiente nell''ubicazione di prelievo' end as Msg, Id as Id_xMOTRRig_P
+from (select case when (ifnull(@Id_xMOTRRig_P, 0) + 0) <> 0 then (select Id_xMOTRRig_P from xMOTRRig_P where Id_xMOTRRig_P = @Id_xMOTRRig_P and Quantita = @Quantita)
+    when changes() = 1 then last_insert_rowid() end as Id);
+
+-- name: xmosp_xMOTRRig_P_Last_Del
+delete from xMOTRRig_A where Id_xMOTRRig_P = (select max(Id_xMOTRRig_P) from xMOTRRig_P where Id_xMOTR = @Id_xMOTR_Del);
+delete from xMOTRRig_P where Id_xMOTRRig_P = (select max(Id_xMOTRRig_P) from xMOTRRig_P where Id_xMOTR = @Id_xMOTR_Del);
+select changes() as Result;
+
+-- name: xmosp_xMOTRRig_P_Del
+delete from xMOTRRig_A where Id_xMOTRRig_P = @Id_xMOTRRig_P_Del;
+delete from xMOTRRig_P where Id_xMOTRRig_P = @Id_xMOTRRig_P_Del;
+select changes() as Result;
+
+-- name: xmosp_xMOTRRig_A_Save
+update xMOTRRig_A set Quantita = @Quantita, Cd_MG_A = @Cd_MG_A, Cd_MGUbicazione_A = nullif(@Cd_MGUbicazione_A, '')
+where Id_xMOTRRig_A = @Id_xMOTRRig_A and @Quantita > 0
+  and @Quantita + (select ifnull(sum(Quantita), 0) from xMOTRRig_A where Id_xMOTRRig_P = @Id_xMOTRRig_P and Id_xMOTRRig_A <> @Id_xMOTRRig_A)
+      <= (select Quantita from xMOTRRig_P where Id_xMOTRRig_P = @Id_xMOTRRig_P);
+insert into xMOTRRig_A (Id_xMOTR, Id_xMOTRRig_P, Quantita, Cd_ARMisura, Cd_MG_A, Cd_MGUbicazione_A)
+select @Id_xMOTR, p.Id_xMOTRRig_P, @Quantita, @Cd_ARMisura, @Cd_MG_A, nullif(@Cd_MGUbicazione_A, '') from xMOTRRig_P p
+where p.Id_xMOTRRig_P = @Id_xMOTRRig_P and (ifnull(@Id_xMOTRRig_A, 0) + 0) = 0 and @Quantita > 0
+  and @Quantita + (select ifnull(sum(Quantita), 0) from xMOTRRig_A where Id_xMOTRRig_P = p.Id_xMOTRRig_P) <= p.Quantita;
+select case when Id is null then -1 else 1 end as Result, case when Id is null then 'Quantità superiore a quella prelevata' end as Msg, Id as Id_xMOTRRig_A
+from (select case when (ifnull(@Id_xMOTRRig_A, 0) + 0) <> 0 then (select Id_xMOTRRig_A from xMOTRRig_A where Id_xMOTRRig_A = @Id_xMOTRRig_A and Quantita = @Quantita)
+    when changes() = 1 then last_insert_rowid() end as Id);
+
+-- name: xmosp_xMOTRRig_A_Last_Del
+delete from xMOTRRig_A where Id_xMOTRRig_A = (select max(Id_xMOTRRig_A) from xMOTRRig_A where Id_xMOTR = @Id_xMOTR_Del);
+select changes() as Result;
+
+-- name: xmosp_xMOTRRig_A_Del
+delete from xMOTRRig_A where Id_xMOTRRig_A = @Id_xMOTRRig_A_Del;
+select changes() as Result;
+
+-- name: xmosp_SMRig_A_Del
+delete from xMOTRRig_A where Id_xMOTRRig_A = @Id_xMOTRRig_A;
+select changes() as Result;
+
+-- name: xmofn_xMOTRRig_P_AR(@Terminale, @Cd_Operatore, @Id_xMOTR)
+select p.Id_xMOTRRig_P, p.Cd_AR, a.Descrizione, p.Cd_ARLotto, p.Cd_ARMisura, p.Cd_MG_P, p.Cd_MGUbicazione_P, p.Quantita,
+    ifnull((select sum(Quantita) from xMOTRRig_A r where r.Id_xMOTRRig_P = p.Id_xMOTRRig_P), 0) as QtaDepositata,
+    p.Quantita - ifnull((select sum(Quantita) from xMOTRRig_A r where r.Id_xMOTRRig_P = p.Id_xMOTRRig_P), 0) as QtaResidua
+from xMOTRRig_P p join AR a on a.Cd_AR = p.Cd_AR where p.Id_xMOTR = @Id_xMOTR
+
+-- name: xmofn_xMOTRRig_A_AR(@Terminale, @Cd_Operatore, @Id_xMOTR)
+select r.Id_xMOTRRig_A, r.Id_xMOTRRig_P, p.Cd_AR, a.Descrizione, p.Cd_ARLotto, r.Cd_ARMisura, r.Cd_MG_A, r.Cd_MGUbicazione_A, r.Quantita
+from xMOTRRig_A r join xMOTRRig_P p on p.Id_xMOTRRig_P = r.Id_xMOTRRig_P join AR a on a.Cd_AR = p.Cd_AR where r.Id_xMOTR = @Id_xMOTR
+
+-- name: xmofn_xMOTR_To_Edit(@Terminale, @Cd_Operatore, @Id_xMOTR)
+select * from xMOTR where Id_xMOTR = @Id_xMOTR and Stato = 0
+
+-- name: xmofn_xMOTRRig_Totali(@Terminale, @Cd_Operatore, @Id_xMOTR)
+select (select count(*) from xMOTRRig_P where Id_xMOTR = @Id_xMOTR) as RigheP, (select count(*) from xMOTRRig_A where Id_xMOTR = @Id_xMOTR) as RigheA,
+    (select ifnull(sum(Quantita), 0) from xMOTRRig_P where Id_xMOTR = @Id_xMOTR) as QtaP, (select ifnull(sum(Quantita), 0) from xMOTRRig_A where Id_xMOTR = @Id_xMOTR) as QtaA
+
+-- name: xmosp_xMOTRPiede_Save
+insert into MGGiac (Cd_MGEsercizio, Cd_AR, Cd_MG, Cd_MGUbicazione, Cd_ARLotto, Cd_DOSottoCommessa, Quantita)
+select (select max(Cd_MGEsercizio) from MGEsercizio where Chiuso = 0), p.Cd_AR, m.Cd_MG, m.Cd_MGUbicazione, p.Cd_ARLotto, p.Cd_DOSottoCommessa, m.Quantita
+from (select Id_xMOTRRig_P, Cd_MG_A as Cd_MG, Cd_MGUbicazione_A as Cd_MGUbicazione, Quantita from xMOTRRig_A where Id_xMOTR = @Id_xMOTR
+      union all select a.Id_xMOTRRig_P, p.Cd_MG_P, p.Cd_MGUbicazione_P, -a.Quantita from xMOTRRig_A a join xMOTRRig_P p on p.Id_xMOTRRig_P = a.Id_xMOTRRig_P where a.Id_xMOTR = @Id_xMOTR) m
+join xMOTRRig_P p on p.Id_xMOTRRig_P = m.Id_xMOTRRig_P join xMOTR t on t.Id_xMOTR = p.Id_xMOTR and t.Stato = 0;
+update xMOTR set Stato = 1 where Id_xMOTR = @Id_xMOTR and Stato = 0 and changes() > 0;
+select case when changes() = 1 then 1 else -1 end as Result, case when changes() = 0 then 'Trasferimento chiuso o senza righe depositate' end as Msg;
+
+-- name: xmosp_xMOTR_Del
+delete from xMOTRRig_A where Id_xMOTR = (select Id_xMOTR from xMOTR where Id_xMOTR = @Id_xMOTR and Stato = 0);
+delete from xMOTRRig_T where Id_xMOTR = (select Id_xMOTR from xMOTR where Id_xMOTR = @Id_xMOTR and Stato = 0);
+delete from xMOTRRig_P where Id_xMOTR = (select Id_xMOTR from xMOTR where Id_xMOTR = @Id_xMOTR and Stato = 0);
+delete from xMOTR where Id_xMOTR = @Id_xMOTR and Stato = 0;
+select changes() as Result;
+
+-- name: xmofn_xMOTRDoc4Stoccaggio(@Terminale, @Cd_Operatore, @Cd_MG_P, @Cd_MGUbicazione_P)
+select t.Id_DOTes, t.Cd_DO, t.NumeroDoc, t.DataDoc, t.Cd_CF, c.Descrizione as CF_Descrizione, sum(r.Qta) as Quantita
+from DOTes t join DORig r on r.Id_DOTes = t.Id_DOTes left join CF c on c.Cd_CF = t.Cd_CF
+where r.Cd_MG_A = @Cd_MG_P and (ifnull(@Cd_MGUbicazione_P, '') = '' or r.Cd_MGUbicazione_A = @Cd_MGUbicazione_P)
+  and exists (select 1 from MGGiac g where g.Cd_AR = r.Cd_AR and g.Cd_MG = r.Cd_MG_A and g.Cd_MGUbicazione is r.Cd_MGUbicazione_A group by g.Cd_AR having sum(g.Quantita) > 0)
+group by t.Id_DOTes, t.Cd_DO, t.NumeroDoc, t.DataDoc, t.Cd_CF, c.Descrizione
+
+-- name: xmosp_xMOTRRig_P_FromDocs
+insert into xMOTRRig_P (Id_xMOTR, Cd_AR, Cd_ARLotto, Quantita, Cd_ARMisura, Cd_MG_P, Cd_MGUbicazione_P, Id_DORig)
+select @Id_xMOTR, r.Cd_AR, r.Cd_ARLotto, r.Qta, r.Cd_ARMisura, r.Cd_MG_A, r.Cd_MGUbicazione_A, r.Id_DORig from DORig r
+where instr(',' || replace(ifnull(@Id_DOTess, ''), ' ', '') || ',', ',' || r.Id_DOTes || ',') > 0 and r.Cd_MG_A = @Cd_MG_P
+  and (ifnull(@Cd_MGUbicazione_P, '') = '' or r.Cd_MGUbicazione_A = @Cd_MGUbicazione_P)
+  and not exists (select 1 from xMOTRRig_P x where x.Id_xMOTR = @Id_xMOTR and x.Id_DORig = r.Id_DORig);
+select case when changes() > 0 then 1 else -1 end as Result, changes() || ' righe caricate' as Msg;
+
+-- name: xmosp_xMOTRRig_P_FromMGUBI
+insert into xMOTRRig_P (Id_xMOTR, Cd_AR, Cd_ARLotto, Quantita, Cd_ARMisura, Cd_MG_P, Cd_MGUbicazione_P, Cd_DOSottoCommessa)
+select @Id_xMOTR, g.Cd_AR, g.Cd_ARLotto, sum(g.Quantita), a.Cd_ARMisura, g.Cd_MG, g.Cd_MGUbicazione, g.Cd_DOSottoCommessa from MGGiac g join AR a on a.Cd_AR = g.Cd_AR
+where g.Cd_MG = @Cd_MG_P and g.Cd_MGUbicazione = @Cd_MGUbicazione_P
+group by g.Cd_AR, g.Cd_ARLotto, a.Cd_ARMisura, g.Cd_MG, g.Cd_MGUbicazione, g.Cd_DOSottoCommessa having sum(g.Quantita) > 0;
+select case when changes() > 0 then 1 else -1 end as Result, changes() || ' righe caricate' as Msg;
+
+-- name: xmosp_xMOTRRig_P_AddAR
+insert into xMOTRRig_P (Id_xMOTR, Cd_AR, Quantita, Cd_ARMisura, Cd_MG_P, Cd_MGUbicazione_P)
+select @Id_xMOTR, Cd_AR, @Quantita, ifnull(nullif(@Cd_ARMisura, ''), Cd_ARMisura), @Cd_MG_P, nullif(@Cd_MGUbicazione_P, '') from AR where Cd_AR = @Cd_AR and @Quantita > 0;
+select case when changes() = 1 then 1 else -1 end as Result, case when changes() = 0 then 'Articolo sconosciuto o quantità non valida' end as Msg,
+    case when changes() = 1 then last_insert_rowid() end as Id_xMOTRRig_P;
+
+-- name: xmosp_xMOTRRig_T_Save
+delete from xMOTRRig_T where Id_xMOTR = @Id_xMOTR and @Mode = 1;
+insert into xMOTRRig_T (Id_xMOTR, Id_xMOTRRig_P, Quantita, Cd_MG_A, Cd_MGUbicazione_A)
+select p.Id_xMOTR, p.Id_xMOTRRig_P, p.Quantita, t.Cd_MG_A,
+    (select u.Cd_MGUbicazione from MGUbicazione u where u.Cd_MG = t.Cd_MG_A and u.Cd_MGUbicazione is not p.Cd_MGUbicazione_P
+        and u.Capienza - (select ifnull(sum(Quantita), 0) from MGGiac g where g.Cd_MG = u.Cd_MG and g.Cd_MGUbicazione = u.Cd_MGUbicazione) >= p.Quantita
+     order by u.Cd_MGUbicazione limit 1)
+from xMOTRRig_P p join xMOTR t on t.Id_xMOTR = p.Id_xMOTR
+where p.Id_xMOTR = @Id_xMOTR and not exists (select 1 from xMOTRRig_T x where x.Id_xMOTRRig_P = p.Id_xMOTRRig_P);
+select case when changes() > 0 then 1 else -1 end as Result, changes() || ' righe pianificate' as Msg;
+
+-- name: xmofn_xMOTRRig_TA(@Terminale, @Cd_Operatore, @Id_xMOTR)
+select t.Id_xMOTRRig_T, t.Id_xMOTRRig_P, p.Cd_AR, a.Descrizione, p.Cd_ARLotto, p.Cd_ARMisura, p.Cd_MG_P, p.Cd_MGUbicazione_P, t.Cd_MG_A, t.Cd_MGUbicazione_A, t.Quantita,
+    ifnull((select sum(Quantita) from xMOTRRig_A r where r.Id_xMOTRRig_P = t.Id_xMOTRRig_P), 0) as QtaDepositata
+from xMOTRRig_T t join xMOTRRig_P p on p.Id_xMOTRRig_P = t.Id_xMOTRRig_P join AR a on a.Cd_AR = p.Cd_AR where t.Id_xMOTR = @Id_xMOTR
+
+-- name: xmosp_xMOTRRig_TA_Save
+insert into xMOTRRig_A (Id_xMOTR, Id_xMOTRRig_P, Quantita, Cd_ARMisura, Cd_MG_A, Cd_MGUbicazione_A)
+select @Id_xMOTR, p.Id_xMOTRRig_P, @Quantita, @Cd_ARMisura, @Cd_MG_A, @Cd_MGUbicazione_A from xMOTRRig_P p
+where p.Id_xMOTRRig_P = @Id_xMOTRRig_P and @Quantita > 0
+  and @Quantita + (select ifnull(sum(Quantita), 0) from xMOTRRig_A where Id_xMOTRRig_P = p.Id_xMOTRRig_P) <= p.Quantita;
+select case when changes() = 1 then 1 else -1 end as Result, case when changes() = 0 then 'Quantità superiore a quella prelevata' end as Msg,
+    case when changes() = 1 then last_insert_rowid() end as Id_xMOTRRig_A;
+update xMOTRRig_T set Cd_MG_A = @Cd_MG_A, Cd_MGUbicazione_A = @Cd_MGUbicazione_A where Id_xMOTRRig_T = @Id_xMOTRRig_T and changes() = 1;
+
+-- name: xmosp_xMOTRRig_T_RicercaUbicazione_Escludi
+select case when u.Cd_MGUbicazione is null then -1 else 1 end as Result, u.Cd_MGUbicazione, min(@Quantita, u.Libera) as QtaAssegnabile
+from (select 1) left join (
+    select u.Cd_MGUbicazione, u.Capienza - ifnull((select sum(Quantita) from MGGiac g where g.Cd_MG = u.Cd_MG and g.Cd_MGUbicazione = u.Cd_MGUbicazione), 0) as Libera
+    from MGUbicazione u
+    where u.Cd_MG = @Cd_MG_A and u.Cd_MGUbicazione <> ifnull(@Cd_MGUbicazione_Escludi, '')
+      and u.Cd_MGUbicazione is not (select Cd_MGUbicazione_P from xMOTRRig_P where Id_xMOTRRig_P = @Id_xMOTRRig_P)) u on u.Libera > 0
+order by u.Libera >= @Quantita desc, u.Cd_MGUbicazione
+limit 1
+
+-- name: xmosp_xMOIN_Save
+insert into xMOIN (Terminale, Cd_Operatore, Descrizione, Cd_MGEsercizio, DataOra, Cd_MG, Cd_MGUbicazione, Stato)
+select @Terminale, @Cd_Operatore, @Descrizione, @Cd_MGEsercizio, ifnull(datetime(@DataOra), datetime('now')), @Cd_MG, nullif(@Cd_MGUbicazione, ''), 0
+where (ifnull(@Id_xMOIN, 0) + 0) = 0 and exists (select 1 from MG where Cd_MG = @Cd_MG);
+insert into xMOINRig (Id_xMOIN, Cd_AR, Cd_MG, Cd_MGUbicazione, Cd_ARLotto, Cd_DOSottoCommessa, QtaGiacenza)
+select (select max(Id_xMOIN) from xMOIN), Cd_AR, Cd_MG, Cd_MGUbicazione, Cd_ARLotto, Cd_DOSottoCommessa, Quantita
+from (select Cd_AR, Cd_MG, Cd_MGUbicazione, Cd_ARLotto, Cd_DOSottoCommessa, sum(Quantita) as Quantita from MGGiac
+    where Cd_MG = @Cd_MG and (ifnull(@Cd_MGUbicazione, '') = '' or Cd_MGUbicazione = @Cd_MGUbicazione) and Cd_MGEsercizio = @Cd_MGEsercizio
+    group by Cd_AR, Cd_MG, Cd_MGUbicazione, Cd_ARLotto, Cd_DOSottoCommessa having sum(Quantita) <> 0 order by Cd_AR limit max(ifnull(@Top, 0), 0))
+where changes() = 1;
+update xMOIN set Descrizione = @Descrizione, DataOra = ifnull(datetime(@DataOra), DataOra) where Id_xMOIN = @Id_xMOIN and Stato = 0;
+select case when Id is null then -1 else 1 end as Result, case when Id is null then 'Inventario non salvato' end as Msg, Id as Id_xMOIN
+from (select case when (ifnull(@Id_xMOIN, 0) + 0) <> 0 then (select Id_xMOIN from xMOIN where Id_xMOIN = @Id_xMOIN and Stato = 0)
+    when exists (select 1 from MG where Cd_MG = @Cd_MG) then (select max(Id_xMOIN) from xMOIN) end as Id);
+
+-- name: xmosp_xMOINRig_AR
+insert into xMOINRig (Id_xMOIN, Cd_AR, Cd_MG, Cd_MGUbicazione, Cd_ARLotto, Cd_DOSottoCommessa, QtaGiacenza)
+select @Id_xMOIN, g.Cd_AR, g.Cd_MG, g.Cd_MGUbicazione, g.Cd_ARLotto, g.Cd_DOSottoCommessa, sum(g.Quantita) from MGGiac g
+where g.Cd_MG = @Cd_MG and (ifnull(@Cd_MGUbicazione, '') = '' or g.Cd_MGUbicazione = @Cd_MGUbicazione) and g.Cd_MGEsercizio = @Cd_MGEsercizio
+  and not exists (select 1 from xMOINRig r where r.Id_xMOIN = @Id_xMOIN and r.Cd_AR = g.Cd_AR and r.Cd_MGUbicazione is g.Cd_MGUbicazione and r.Cd_ARLotto is g.Cd_ARLotto
+      and r.Cd_DOSottoCommessa is g.Cd_DOSottoCommessa)
+group by g.Cd_AR, g.Cd_MG, g.Cd_MGUbicazione, g.Cd_ARLotto, g.Cd_DOSottoCommessa having sum(g.Quantita) <> 0;
+select * from xMOINRig where Id_xMOIN = @Id_xMOIN;
+
+-- name: xmofn_xMOIN_Aperti(@Terminale, @Cd_Operatore, @Id_xMOIN)
+select i.*, (select count(*) from xMOINRig r where r.Id_xMOIN = i.Id_xMOIN) as Righe from xMOIN i
+where i.Stato = 0 and (@Id_xMOIN is null or i.Id_xMOIN = @Id_xMOIN)
+
+-- name: xmofn_xMOINRig_AR(@Terminale, @Cd_Operatore, @Id_xMOIN, @Cd_MG, @Cd_MGUbicazione, @Id_xMOINRig)
+select r.*, a.Descrizione, a.Cd_ARMisura from xMOINRig r join AR a on a.Cd_AR = r.Cd_AR
+where r.Id_xMOIN = @Id_xMOIN and (ifnull(@Cd_MG, '') = '' or r.Cd_MG = @Cd_MG) and (ifnull(@Cd_MGUbicazione, '') = '' or r.Cd_MGUbicazione = @Cd_MGUbicazione)
+  and (@Id_xMOINRig is null or r.Id_xMOINRig = @Id_xMOINRig)
+
+-- name: xmosp_xMOINRig_AR_Add
+insert into xMOINRig (Id_xMOIN, Cd_AR, Cd_MG, Cd_MGUbicazione, Cd_ARLotto, Cd_DOSottoCommessa, QtaGiacenza)
+select @Id_xMOIN, a.Cd_AR, @Cd_MG, nullif(@Cd_MGUbicazione, ''), nullif(@Cd_ARLotto, ''), nullif(@Cd_DOSottoCommessa, ''),
+    (select ifnull(sum(Quantita), 0) from MGGiac g where g.Cd_AR = a.Cd_AR and g.Cd_MG = @Cd_MG and g.Cd_MGUbicazione is nullif(@Cd_MGUbicazione, '')
+        and g.Cd_ARLotto is nullif(@Cd_ARLotto, '') and g.Cd_DOSottoCommessa is nullif(@Cd_DOSottoCommessa, '') and g.Cd_MGEsercizio = @Cd_MGEsercizio)
+from AR a where a.Cd_AR = @Cd_AR and exists (select 1 from xMOIN where Id_xMOIN = @Id_xMOIN and Stato = 0);
+select case when changes() = 1 then 1 else -1 end as Result, case when changes() = 0 then 'Articolo sconosciuto o inventario chiuso' end as Msg,
+    case when changes() = 1 then last_insert_rowid() end as Id_xMOINRig;
+
+-- name: xmosp_xMOINRig_AR_Save
+update xMOINRig set QtaRilevata = @QtaRilevata where Id_xMOINRig = @Id_xMOINRig and @QtaRilevata >= 0 and Movimentato = 0;
+select case when changes() = 1 then 1 else -1 end as Result, case when changes() = 0 then 'Quantità non valida o riga già movimentata' end as Msg;
+
+-- name: xmofn_xMOGiacenza_IN(@Terminale, @Cd_Operatore, @Cd_MGEsercizio, @Cd_MG, @Cd_AR, @Cd_MGUbicazione, @Cd_ARLotto, @Cd_DOSottoCommessa)
+select g.*, (select sum(r.QtaRilevata) from xMOINRig r join xMOIN i on i.Id_xMOIN = r.Id_xMOIN where i.Stato = 0 and r.Movimentato = 0 and r.Cd_AR = g.Cd_AR
+    and r.Cd_MG = g.Cd_MG and r.Cd_MGUbicazione is g.Cd_MGUbicazione and r.Cd_ARLotto is g.Cd_ARLotto) as QtaRilevata
+from xmofn_xMOGiacenza(@Terminale, @Cd_Operatore, @Cd_MGEsercizio, @Cd_MG, @Cd_AR, @Cd_MGUbicazione, @Cd_ARLotto, @Cd_DOSottoCommessa) g
+
+-- name: xmosp_xMOIN_Make_MGMov
+insert into MGGiac (Cd_MGEsercizio, Cd_AR, Cd_MG, Cd_MGUbicazione, Cd_ARLotto, Cd_DOSottoCommessa, Quantita)
+select i.Cd_MGEsercizio, r.Cd_AR, r.Cd_MG, r.Cd_MGUbicazione, r.Cd_ARLotto, r.Cd_DOSottoCommessa,
+    ifnull(r.QtaRilevata, 0) - (select ifnull(sum(Quantita), 0) from MGGiac g where g.Cd_AR = r.Cd_AR and g.Cd_MG = r.Cd_MG and g.Cd_MGUbicazione is r.Cd_MGUbicazione
+        and g.Cd_ARLotto is r.Cd_ARLotto and g.Cd_DOSottoCommessa is r.Cd_DOSottoCommessa and g.Cd_MGEsercizio = i.Cd_MGEsercizio)
+from xMOINRig r join xMOIN i on i.Id_xMOIN = r.Id_xMOIN
+where r.Id_xMOIN = @Id_xMOIN and i.Stato = 0 and r.Movimentato = 0 and (r.QtaRilevata is not null or @INRig_AllOut = 1);
+update xMOINRig set Movimentato = 1 where Id_xMOIN = @Id_xMOIN and Movimentato = 0 and (QtaRilevata is not null or @INRig_AllOut = 1)
+    and exists (select 1 from xMOIN where Id_xMOIN = @Id_xMOIN and Stato = 0);
+select case when changes() > 0 then 1 else -1 end as Result, changes() || ' righe movimentate' as Msg;
+update xMOIN set Stato = 1 where Id_xMOIN = @Id_xMOIN and @IN_Chiudi = 1;
+
+-- name: xmosp_xMOIN_MakeOne_MGMov
+insert into MGGiac (Cd_MGEsercizio, Cd_AR, Cd_MG, Cd_MGUbicazione, Cd_ARLotto, Cd_DOSottoCommessa, Quantita)
+select @Cd_MGEsercizio, Cd_AR, @Cd_MG, nullif(@Cd_MGUbicazione, ''), nullif(@Cd_ARLotto, ''), nullif(@Cd_DOSottoCommessa, ''),
+    @QtaRilevata - (select ifnull(sum(Quantita), 0) from MGGiac g where g.Cd_AR = @Cd_AR and g.Cd_MG = @Cd_MG and g.Cd_MGUbicazione is nullif(@Cd_MGUbicazione, '')
+        and g.Cd_ARLotto is nullif(@Cd_ARLotto, '') and g.Cd_DOSottoCommessa is nullif(@Cd_DOSottoCommessa, '') and g.Cd_MGEsercizio = @Cd_MGEsercizio)
+from AR where Cd_AR = @Cd_AR and @QtaRilevata >= 0 and exists (select 1 from MGEsercizio where Cd_MGEsercizio = @Cd_MGEsercizio and Chiuso = 0);
+select case when changes() = 1 then 1 else -1 end as Result, case when changes() = 0 then 'Articolo, esercizio o quantità non validi' end as Msg;
+
+-- name: xmosp_xMOIN_Delete
+delete from xMOINRig where Id_xMOIN = @Id_xMOIN;
+delete from xMOIN where Id_xMOIN = @Id_xMOIN;
+select changes() as Result;

@@ -37,10 +37,10 @@ create view xmovs_DOTes as select t.*, c.Descrizione as CF_Descrizione from DOTe
 create view xmovs_DORig as select r.*, a.Descrizione as AR_Descrizione from DORig r left join AR a on a.Cd_AR = r.Cd_AR;
 create table DODOPrel (Cd_DO NVARCHAR(3), Cd_DO_Prelevabile NVARCHAR(3));
 -- Document capture (RL): a header with its read lines, and the ERP documents picked into it.
-create table xMORL (Id_xMORL INTEGER PRIMARY KEY, Terminale NVARCHAR(50), Cd_Operatore NVARCHAR(20), Cd_DO NVARCHAR(3), DataDoc DATETIME, Cd_CF NVARCHAR(20), Cd_CFDest NVARCHAR(20),
+create table xMORL (Id_xMORL INTEGER PRIMARY KEY AUTOINCREMENT, Terminale NVARCHAR(50), Cd_Operatore NVARCHAR(20), Cd_DO NVARCHAR(3), DataDoc DATETIME, Cd_CF NVARCHAR(20), Cd_CFDest NVARCHAR(20),
     Cd_xMOLinea NVARCHAR(20), NumeroDocRif NVARCHAR(20), DataDocRif DATETIME, Cd_MG_P NVARCHAR(20), Cd_MG_A NVARCHAR(20), Cd_DOSottoCommessa NVARCHAR(20), Stato INT default 0,
     Targa NVARCHAR(20), Cd_DOCaricatore NVARCHAR(20), PesoExtraMks DECIMAL(18,3), VolumeExtraMks DECIMAL(18,3), NotePiede NVARCHAR(200), Cd_xMOCodSpe NVARCHAR(20));
-create table xMORLRig (Id_xMORLRig INTEGER PRIMARY KEY, Id_xMORL INT, Cd_AR NVARCHAR(20), Cd_MG_P NVARCHAR(20), Cd_MGUbicazione_P NVARCHAR(20), Cd_MG_A NVARCHAR(20), Cd_MGUbicazione_A NVARCHAR(20),
+create table xMORLRig (Id_xMORLRig INTEGER PRIMARY KEY AUTOINCREMENT, Id_xMORL INT, Cd_AR NVARCHAR(20), Cd_MG_P NVARCHAR(20), Cd_MGUbicazione_P NVARCHAR(20), Cd_MG_A NVARCHAR(20), Cd_MGUbicazione_A NVARCHAR(20),
     Cd_ARLotto NVARCHAR(20), DataScadenza DATETIME, Matricola NVARCHAR(40), Cd_ARMisura NVARCHAR(2), UMFatt DECIMAL(18,6), Quantita DECIMAL(18,3), Barcode NVARCHAR(80), Cd_DOSottoCommessa NVARCHAR(20),
     PackListRef NVARCHAR(20), Id_DORig INT, ExtFld NVARCHAR(4000), DataOra DATETIME default current_timestamp);
 create table xMORLPrelievo (Id_xMORL INT, Id_DOTes INT);
@@ -48,10 +48,25 @@ create table Sscc (Sscc NVARCHAR(18) PRIMARY KEY, Cd_AR NVARCHAR(20), Cd_ARLotto
 create view xmovs_xMORL as select r.*, d.Descrizione as DO_Descrizione, c.Descrizione as CF_Descrizione from xMORL r left join DO d on d.Cd_DO = r.Cd_DO left join CF c on c.Cd_CF = r.Cd_CF;
 create view xmovs_xMORLRig as select r.*, a.Descrizione as AR_Descrizione from xMORLRig r left join AR a on a.Cd_AR = r.Cd_AR;
 -- Types of columns that routines compute rather than read from a table.
-create table xMOTipiCalcolati (Selezionato BIT, DefaultMisura BIT);
+create table xMOTipiCalcolati (Selezionato BIT, DefaultMisura BIT, QtaAssegnabile DECIMAL(18,3));
 -- Shipments, loading lists and packing-list packages.
 create table xMOCodSpe (Cd_xMOCodSpe NVARCHAR(20) PRIMARY KEY, Descrizione NVARCHAR(80), DataSpedizione DATETIME, Cd_DOCaricatore NVARCHAR(20));
 create table xListaCarico (xListaCarico NVARCHAR(20) PRIMARY KEY, Descrizione NVARCHAR(80), DataCarico DATETIME, Targa NVARCHAR(20));
 create table xMOUniLog (Cd_xMOUniLog NVARCHAR(20) PRIMARY KEY, Descrizione NVARCHAR(80), PesoTaraMks DECIMAL(18,3), AltezzaMks DECIMAL(18,3), LunghezzaMks DECIMAL(18,3), LarghezzaMks DECIMAL(18,3));
-create table xMORLPackListRef (Id_xMORLPackListRef INTEGER PRIMARY KEY, Id_xMORL INT, PackListRef NVARCHAR(20), Cd_xMOUniLog NVARCHAR(20), PesoTaraMks DECIMAL(18,3),
+create table xMORLPackListRef (Id_xMORLPackListRef INTEGER PRIMARY KEY AUTOINCREMENT, Id_xMORL INT, PackListRef NVARCHAR(20), Cd_xMOUniLog NVARCHAR(20), PesoTaraMks DECIMAL(18,3),
     PesoNettoMks DECIMAL(18,3), PesoLordoMks DECIMAL(18,3), AltezzaMks DECIMAL(18,3), LunghezzaMks DECIMAL(18,3), LarghezzaMks DECIMAL(18,3));
+-- Internal transfers and put-away (TR): a header with pick (P) lines, drop (A) lines and planned drops (T).
+create table xMOTR (Id_xMOTR INTEGER PRIMARY KEY AUTOINCREMENT, Terminale NVARCHAR(50), Cd_Operatore NVARCHAR(20), Descrizione NVARCHAR(80), DataMov DATETIME, Cd_MG_P NVARCHAR(20), Cd_MGUbicazione_P NVARCHAR(20),
+    Cd_MG_A NVARCHAR(20), Cd_MGUbicazione_A NVARCHAR(20), Cd_DOSottoCommessa NVARCHAR(20), Cd_xMOProgramma NVARCHAR(10), Stato INT default 0);
+create table xMOTRRig_P (Id_xMOTRRig_P INTEGER PRIMARY KEY AUTOINCREMENT, Id_xMOTR INT, Cd_AR NVARCHAR(20), Cd_ARLotto NVARCHAR(20), Quantita DECIMAL(18,3), Cd_ARMisura NVARCHAR(2),
+    Cd_MG_P NVARCHAR(20), Cd_MGUbicazione_P NVARCHAR(20), Cd_DOSottoCommessa NVARCHAR(20), Id_DORig INT);
+create table xMOTRRig_A (Id_xMOTRRig_A INTEGER PRIMARY KEY AUTOINCREMENT, Id_xMOTR INT, Id_xMOTRRig_P INT, Quantita DECIMAL(18,3), Cd_ARMisura NVARCHAR(2), Cd_MG_A NVARCHAR(20), Cd_MGUbicazione_A NVARCHAR(20));
+create table xMOTRRig_T (Id_xMOTRRig_T INTEGER PRIMARY KEY AUTOINCREMENT, Id_xMOTR INT, Id_xMOTRRig_P INT, Quantita DECIMAL(18,3), Cd_MG_A NVARCHAR(20), Cd_MGUbicazione_A NVARCHAR(20));
+create view xmovs_xMOTRRig_P as select p.*, a.Descrizione as AR_Descrizione from xMOTRRig_P p left join AR a on a.Cd_AR = p.Cd_AR;
+create view xmovs_xMOTRRig_A as select r.*, p.Cd_AR, p.Cd_ARLotto, a.Descrizione as AR_Descrizione
+    from xMOTRRig_A r join xMOTRRig_P p on p.Id_xMOTRRig_P = r.Id_xMOTRRig_P left join AR a on a.Cd_AR = p.Cd_AR;
+-- Inventory counts (IN) and their lines.
+create table xMOIN (Id_xMOIN INTEGER PRIMARY KEY AUTOINCREMENT, Terminale NVARCHAR(50), Cd_Operatore NVARCHAR(20), Descrizione NVARCHAR(80), Cd_MGEsercizio NVARCHAR(4), DataOra DATETIME,
+    Cd_MG NVARCHAR(20), Cd_MGUbicazione NVARCHAR(20), Stato INT default 0);
+create table xMOINRig (Id_xMOINRig INTEGER PRIMARY KEY AUTOINCREMENT, Id_xMOIN INT, Cd_AR NVARCHAR(20), Cd_MG NVARCHAR(20), Cd_MGUbicazione NVARCHAR(20), Cd_ARLotto NVARCHAR(20),
+    Cd_DOSottoCommessa NVARCHAR(20), QtaGiacenza DECIMAL(18,3), QtaRilevata DECIMAL(18,3), Movimentato BIT default 0);

@@ -61,3 +61,7 @@ insert into xMORLRig (Id_xMORL, Cd_AR, Cd_MG_A, Cd_MGUbicazione_A, Cd_ARLotto, C
 insert into xMOCodSpe values ('SP-01', 'Giro Bergamo mattina', '2026-12-15 00:00:00', 'TRASP1'), ('SP-02', 'Giro Brescia', '2026-12-16 00:00:00', 'TRASP2');
 insert into xListaCarico values ('LC-01', 'Carico Bianchi 15/12', '2026-12-15 00:00:00', 'FG123AB'), ('LC-02', 'Carico Verdi 18/12', '2026-12-18 00:00:00', 'EX456CD');
 insert into xMOUniLog values ('EPAL', 'Pallet EPAL 80x120', 25, 15, 120, 80), ('CART', 'Cartone 40x30', 0.5, 30, 40, 30);
+insert into MGUbicazione values ('MG2', 'E-02', 'Deposito fila 2', 100), ('MG2', 'E-03', 'Deposito fila 3', 100), ('MG2', 'E-RIC', 'Deposito ricevimento', 500);
+insert into MGGiac values ('2026', 'CAFFE250', 'MG2', 'E-RIC', null, null, 30), ('2026', 'ZUCCHERO', 'MG2', 'E-03', null, null, 15), ('2026', 'CAFFE250', 'MG2', 'E-03', null, null, 5);
+insert into DOTes values (106, 'DDF', 77, '2026-12-11 00:00:00', null, 'F0002', null, null, null, 'MG2', null, null, null, 0);
+insert into DORig values (1007, 106, 1, 'CAFFE250', 'PZ', null, null, null, 'MG2', 'E-RIC', 30, 0);
