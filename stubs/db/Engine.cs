@@ -54,24 +54,23 @@ class Engine
     {
         lock (db)
         {
-            CheckNames(sql, pars);
             var code = Regex.Replace(Regex.Replace(sql, @"--[^\n]*", ""), @"'[^']*'", "''");
+            CheckNames(code, pars);
             var exec = Regex.Match(code, @"\bexec(?:ute)?\s+(?:@\w+\s*=\s*)?(?:dbo\.)?(\w+)", I);
             if (exec.Success)
             {
                 if (!routines.TryGetValue(exec.Groups[1].Value, out var proc))
                     throw new SqlError(2812, $"Could not find stored procedure '{exec.Groups[1].Value}'.");
                 var all = Run(proc.Body, pars);
-                return all.Count == 0 ? all : new List<Result> { all.LastOrDefault(r => r.Columns != null) ?? all.Last() };
+                return new List<Result> { all.LastOrDefault(r => r.Columns != null) ?? all.Last() };
             }
             return Run(Rewrite(sql), pars);
         }
     }
 
     // SQL Server refuses an @name that is neither sent nor declared, and a declared name that is also sent.
-    static void CheckNames(string sql, Dictionary<string, object> pars)
+    static void CheckNames(string code, Dictionary<string, object> pars)
     {
-        var code = Regex.Replace(Regex.Replace(sql, @"--[^\n]*", ""), @"'[^']*'", "''");
         var declared = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
         foreach (Match d in Regex.Matches(code, @"\bdeclare\b(.*?)(?=\b(?:exec|execute|select|set|declare|insert|update|delete)\b|$)", I | RegexOptions.Singleline))
             foreach (Match n in Regex.Matches(d.Groups[1].Value, @"@(\w+)"))
