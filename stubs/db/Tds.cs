@@ -76,7 +76,7 @@ static class Tds
     static void Send(Stream s, byte[] payload)
     {
         byte id = 1;
-        for (int off = 0; off < payload.Length || off == 0; off += PacketSize - 8)
+        for (int off = 0; ; off += PacketSize - 8)
         {
             int len = Math.Min(PacketSize - 8, payload.Length - off);
             bool last = off + len >= payload.Length;
