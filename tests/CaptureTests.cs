@@ -56,6 +56,20 @@ public class CaptureTests
     }
 
     [Fact]
+    public void CommandRefusedByTheDatabaseIsAnErrorWithItsMessage()
+    {
+        int id = NewCapture("DDF", "F0001");
+        var (status, body) = Post("Moovi.aspx/xmosp_xMORLRig_Save", new
+        {
+            Terminale = T, Cd_Operatore = Op, Id_xMORL = id.ToString(), Cd_AR = (string)null, Cd_MG_P = "", Cd_MGUbicazione_P = "", Cd_MG_A = "", Cd_MGUbicazione_A = "",
+            Cd_ARLotto = "", DataScadenza = "", Matricola = "", Cd_ARMisura = "PZ", UMFatt = "1", Quantita = 1m, Barcode = "", Cd_DOSottoCommessa = "",
+            EseguiControlli = false, PackListRef = "", Id_DORig = 0, ExtFld = (string)null,
+        });
+        Assert.Equal(System.Net.HttpStatusCode.InternalServerError, status);
+        Assert.Contains("NOT NULL constraint failed: xMORLRig.Cd_AR", body.S("Message"));
+    }
+
+    [Fact]
     public void SsccAndDocumentLineReadsAreValidatedAgainstTheCapture()
     {
         int id = NewCapture("DDT", "C0001");

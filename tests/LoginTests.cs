@@ -64,12 +64,4 @@ public class LoginTests
         Assert.Equal(new[] { "STAMPA1", "STAMPA2" }, Rows("Login.aspx/xMOListener", new { Terminale = "TERM02", Cd_Operatore = Op }).Select(r => r.S("Cd_xMOListener")));
         Assert.Equal("MG1", Assert.Single(Rows("Login.aspx/xMOImpostazioniWeb_Load")).S("Cd_MG_Default"));
     }
-
-    [Fact]
-    public void CommandRefusedByTheDatabaseIsAnErrorWithItsMessage()
-    {
-        var (status, body) = Post("Moovi.aspx/xmosp_xMOSpedizione_Close", new { Terminale = T, Cd_Operatore = Op, Cd_xMOCodSpe = "SP1" });
-        Assert.Equal(HttpStatusCode.InternalServerError, status);
-        Assert.Contains("The variable name '@Cd_xMOCodSpe' has already been declared", body.S("Message"));
-    }
 }
