@@ -30,6 +30,8 @@ static class Api
         return s.Length > 0 && (s[0] == '[' || s[0] == '{' || s[0] == '"') ? JsonNode.Parse(s) : JsonValue.Create(s);
     }
 
+    public static HttpStatusCode Get(string page) => http.GetAsync(page).Result.StatusCode;
+
     public static JsonArray Rows(string pageMethod, object args = null) => D(pageMethod, args) as JsonArray ?? new JsonArray();
 
     public static string S(this JsonNode n, string key) => n[key]?.ToString();

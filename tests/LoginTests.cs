@@ -24,8 +24,7 @@ public class LoginTests
     [Fact]
     public void InfoPageOpens()
     {
-        using var http = new HttpClient();
-        Assert.Equal(HttpStatusCode.OK, http.GetAsync((Environment.GetEnvironmentVariable("MOOVI_URL") ?? "http://127.0.0.1:8080/") + "Info.aspx").Result.StatusCode);
+        Assert.Equal(HttpStatusCode.OK, Get("Info.aspx"));
     }
 
     [Fact]

@@ -18,7 +18,7 @@ static class Tds
 
     static void Main(string[] args)
     {
-        var engine = new Engine(args.Length > 1 ? args[1] : AppContext.BaseDirectory);
+        var engine = new Engine(AppContext.BaseDirectory);
         var listener = new TcpListener(IPAddress.Loopback, int.Parse(args[0]));
         listener.Start();
         Console.WriteLine("SQL Server stand-in listening on 127.0.0.1:" + args[0]);
@@ -112,7 +112,6 @@ static class Tds
             var results = engine.Execute(sql, new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase));
             for (int i = 0; i < results.Count; i++)
                 WriteResult(w, results[i], 0xfd, i < results.Count - 1);
-            if (results.Count == 0) Done(w, 0xfd, 0, 0, 0);
         }
         catch (SqlError e) { Error(w, e); Done(w, 0xfd, 0x02, 0xc1, 0); }
     }
