@@ -11,7 +11,7 @@ public class ItemStockTests
     public void ItemsAreFoundByCodeDescriptionAliasAndCustomerCode()
     {
         Assert.Equal(new[] { "OLIO1L" }, Rows("Moovi.aspx/xmofn_AR", new { Terminale = T, Cd_Operatore = Op, Id_xMORL = 0, Filtro = "olio", Fittizio = false }).Select(r => r.S("Cd_AR")));
-        Assert.Equal(4, Rows("Moovi.aspx/xmofn_AR", new { Terminale = T, Cd_Operatore = Op, Id_xMORL = 0, Filtro = "", Fittizio = false }).Count);
+        Assert.Equal(6, Rows("Moovi.aspx/xmofn_AR", new { Terminale = T, Cd_Operatore = Op, Id_xMORL = 0, Filtro = "", Fittizio = false }).Count);
         Assert.Equal("Pasta di semola 500 g", D("Moovi.aspx/xmofn_AR_Descrizione", new { Cd_AR = "PASTA500" }).ToString());
         Assert.Equal("OLIO1L", D("Moovi.aspx/xmofn_Get_AR_From_AAA", new { Cd_AR = "8001234500017", Cd_CF = (string)null }).ToString());
         Assert.Equal("OLIO1L", D("Moovi.aspx/xmofn_Get_AR_From_AAA", new { Cd_AR = "FON-OLIO", Cd_CF = "C0001" }).ToString());
@@ -45,7 +45,7 @@ public class ItemStockTests
     public void StoresBinsAndStockByItemAndBin()
     {
         var who = new { Terminale = T, Cd_Operatore = Op };
-        Assert.Equal(2, Rows("Moovi.aspx/xmofn_MG", new { who.Terminale, who.Cd_Operatore, Filtro = "" }).Count);
+        Assert.Equal(3, Rows("Moovi.aspx/xmofn_MG", new { who.Terminale, who.Cd_Operatore, Filtro = "" }).Count);
         Assert.Equal(new[] { "A-01", "A-02" }, Rows("Moovi.aspx/xmofn_MGUbicazione", new { who.Terminale, who.Cd_Operatore, Cd_MG = "MG1", Cd_AR = "OLIO1L", Filtro = "" }).Select(r => r.S("Cd_MGUbicazione")));
         var stock = Rows("Moovi.aspx/xmofn_xMOGiacenza", new { who.Terminale, who.Cd_Operatore, Cd_MGEsercizio = "2026", Cd_MG = "MG1", Cd_AR = "OLIO1L", Cd_MGUbicazione = (string)null, Cd_ARLotto = (string)null, Cd_DOSottoCommessa = (string)null });
         Assert.Equal(100m, stock.Sum(r => (decimal)r["Quantita"]));

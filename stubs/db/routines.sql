@@ -598,3 +598,138 @@ select case when changes() = 1 then 1 else -1 end as Result, case when changes()
 delete from xMOINRig where Id_xMOIN = @Id_xMOIN;
 delete from xMOIN where Id_xMOIN = @Id_xMOIN;
 select changes() as Result;
+
+-- name: xmofn_xMOPRBLAttivita(@Terminale, @Cd_Operatore)
+select b.Id_PrBLAttivita, b.Cd_AR, a.Descrizione, a.Cd_ARMisura, b.Quantita, b.Cd_xMOLinea, b.Cd_PrRisorsa, b.Cd_MG, b.Cd_MGUbicazione,
+    (select sum(PercTrasferita) from PRTRAttivita t where t.Id_PrBLAttivita = b.Id_PrBLAttivita) as PercTrasferita
+from PRBLAttivita b join AR a on a.Cd_AR = b.Cd_AR join xMOLinea l on l.Cd_xMOLinea = b.Cd_xMOLinea
+where ifnull(l.Cd_Operatore, @Cd_Operatore) = @Cd_Operatore
+
+-- name: xmofn_xMOPRBLMateriali(@Terminale, @Cd_Operatore, @Id_PRBLAttivita, @QtaUsrUM1)
+select m.Id_PrBLMateriale, m.Id_PrBLAttivita, m.Cd_AR, a.Descrizione, m.Cd_ARMisura, m.Consumo * @QtaUsrUM1 as Quantita,
+    ifnull((select sum(r.Quantita * r.FattoreToUM1) from xMOPRTRRig r where r.Id_PrBLMateriale = m.Id_PrBLMateriale), 0) as QtaTrasferita,
+    ifnull((select max(r.Mancante) from xMOPRTRRig r where r.Id_PrBLMateriale = m.Id_PrBLMateriale), 0) as Mancante
+from PRBLMateriale m join AR a on a.Cd_AR = m.Cd_AR where m.Id_PrBLAttivita = @Id_PRBLAttivita
+
+-- name: xmosp_xMOPRTRRig_Save
+insert into xMOPRTR (Id_PrBLAttivita, Terminale, Cd_Operatore)
+select @Id_PrBLAttivita, @Terminale, @Cd_Operatore from PRBLMateriale where Id_PrBLMateriale = @Id_PrBLMateriale and Id_PrBLAttivita = @Id_PrBLAttivita
+  and not exists (select 1 from xMOPRTR where Id_PrBLAttivita = @Id_PrBLAttivita and Id_PrTrAttivita is null);
+insert into xMOPRTRRig (Id_xMOPRTR, Id_PrBLMateriale, Cd_ARLotto, Quantita, Cd_ARMisura, FattoreToUM1, Cd_MG_P, Cd_MGUbicazione_P, Mancante, Note)
+select t.Id_xMOPRTR, m.Id_PrBLMateriale, nullif(@Cd_ARLotto, ''), @Quantita, @Cd_ARMisura, @FattoreToUM1, @Cd_MG_P, nullif(@Cd_MGUbicazione_P, ''), @Mancante, @Note
+from xMOPRTR t join PRBLMateriale m on m.Id_PrBLAttivita = t.Id_PrBLAttivita and m.Id_PrBLMateriale = @Id_PrBLMateriale
+where t.Id_PrBLAttivita = @Id_PrBLAttivita and t.Id_PrTrAttivita is null and (@Quantita > 0 or @Mancante = 1)
+  and @Quantita * @FattoreToUM1 <= (select ifnull(sum(Quantita), 0) from MGGiac where Cd_AR = m.Cd_AR and Cd_MG = @Cd_MG_P
+      and Cd_MGUbicazione is nullif(@Cd_MGUbicazione_P, '') and (ifnull(@Cd_ARLotto, '') = '' or Cd_ARLotto = @Cd_ARLotto));
+select case when changes() = 1 then 1 when not exists (select 1 from PRBLMateriale where Id_PrBLMateriale = @Id_PrBLMateriale and Id_PrBLAttivita = @Id_PrBLAttivita) then -1 else -2 end as Result,
+    case when changes() = 1 then null when not exists (select 1 from PRBLMateriale where Id_PrBLMateriale = @Id_PrBLMateriale and Id_PrBLAttivita = @Id_PrBLAttivita)
+        then 'Materiale non previsto dall''attività' else 'Quantità non valida o giacenza insufficiente' end as Msg,
+    (select Id_xMOPRTR from xMOPRTR where Id_PrBLAttivita = @Id_PrBLAttivita and Id_PrTrAttivita is null) as Id_xMOPRTR,
+    case when changes() = 1 then last_insert_rowid() end as Id_xMOPRTRRig;
+
+-- name: xmosp_xMOPRTRRig_Delete
+delete from xMOPRTRRig where Id_PrBLMateriale = @Id_PrBLMateriale
+    and Id_xMOPRTR in (select Id_xMOPRTR from xMOPRTR where Id_PrBLAttivita = @Id_PrBLAttivita and Id_PrTrAttivita is null);
+select case when changes() > 0 then 1 else -1 end as Result, case when changes() = 0 then 'Nessun trasferimento aperto del materiale' end as Msg;
+
+-- name: xmosp_xMOPRTR_Close
+insert into PRTRAttivita (Id_PrBLAttivita, Cd_PrRisorsa, PercTrasferita)
+select b.Id_PrBLAttivita, b.Cd_PrRisorsa, cast(@PercTrasferita as real) from PRBLAttivita b join xMOPRTR t on t.Id_PrBLAttivita = b.Id_PrBLAttivita
+where b.Id_PrBLAttivita = @Id_PrBLAttivita and t.Id_PrTrAttivita is null and exists (select 1 from xMOPRTRRig r where r.Id_xMOPRTR = t.Id_xMOPRTR);
+insert into MgMovInt (Cd_AR, Cd_ARLotto, Cd_MG_P, Cd_MGUbicazione_P, Cd_MG_A, Cd_MGUbicazione_A, Quantita_P, Quantita_A, Note)
+select m.Cd_AR, r.Cd_ARLotto, r.Cd_MG_P, r.Cd_MGUbicazione_P, b.Cd_MG, b.Cd_MGUbicazione, r.Quantita * r.FattoreToUM1, r.Quantita * r.FattoreToUM1, r.Note
+from xMOPRTR t join xMOPRTRRig r on r.Id_xMOPRTR = t.Id_xMOPRTR join PRBLMateriale m on m.Id_PrBLMateriale = r.Id_PrBLMateriale join PRBLAttivita b on b.Id_PrBLAttivita = t.Id_PrBLAttivita
+where t.Id_PrBLAttivita = @Id_PrBLAttivita and t.Id_PrTrAttivita is null and r.Quantita > 0;
+update xMOPRTR set Id_PrTrAttivita = (select max(Id_PrTrAttivita) from PRTRAttivita)
+where Id_PrBLAttivita = @Id_PrBLAttivita and Id_PrTrAttivita is null and exists (select 1 from xMOPRTRRig r where r.Id_xMOPRTR = xMOPRTR.Id_xMOPRTR);
+select case when changes() = 1 then 1 else -1 end as Result, case when changes() = 0 then 'Nessun materiale da trasferire per l''attività' end as Msg,
+    case when changes() = 1 then (select max(Id_PrTrAttivita) from PRTRAttivita) end as Id_PrTrAttivita;
+
+-- name: xmosp_xMOPRTRMateriale_Back
+insert into MgMovInt (Cd_AR, Cd_ARLotto, Cd_MG_P, Cd_MGUbicazione_P, Cd_MG_A, Cd_MGUbicazione_A, Quantita_P, Quantita_A, Note)
+select Cd_AR, nullif(@Cd_ARLotto, ''), @Cd_MG_P, nullif(@Cd_MGUbicazione_P, ''), @Cd_MG_A, nullif(@Cd_MGUbicazione_A, ''), @Quantita_P * @FattoreToUM1, @Quantita_A * @FattoreToUM1, @Note
+from AR where Cd_AR = @Cd_AR and @Quantita_P > 0 and ifnull(@Cd_MG_A, '') <> ''
+  and @Quantita_P * @FattoreToUM1 <= (select ifnull(sum(Quantita), 0) from MGGiac where Cd_AR = @Cd_AR and Cd_MG = @Cd_MG_P
+      and Cd_MGUbicazione is nullif(@Cd_MGUbicazione_P, '') and (ifnull(@Cd_ARLotto, '') = '' or Cd_ARLotto = @Cd_ARLotto));
+select case when changes() = 1 then 1 else -1 end as Result, case when changes() = 0 then 'Quantità non valida o giacenza insufficiente' end as Msg,
+    case when changes() = 1 then last_insert_rowid() end as Id_MgMovInt;
+
+-- name: xmosp_xMOPRTRMateriale_Drop
+insert into MgMovInt (Cd_AR, Cd_ARLotto, Cd_MG_P, Cd_MGUbicazione_P, Quantita_P, Quantita_A, Note)
+select Cd_AR, nullif(@Cd_ARLotto, ''), @Cd_MG_P, nullif(@Cd_MGUbicazione_P, ''), @Quantita_P * @FattoreToUM1, @Quantita_A * @FattoreToUM1, @Note
+from AR where Cd_AR = @Cd_AR and @Quantita_P > 0
+  and @Quantita_P * @FattoreToUM1 <= (select ifnull(sum(Quantita), 0) from MGGiac where Cd_AR = @Cd_AR and Cd_MG = @Cd_MG_P
+      and Cd_MGUbicazione is nullif(@Cd_MGUbicazione_P, '') and (ifnull(@Cd_ARLotto, '') = '' or Cd_ARLotto = @Cd_ARLotto));
+select case when changes() = 1 then 1 else -1 end as Result, case when changes() = 0 then 'Quantità non valida o giacenza insufficiente' end as Msg,
+    case when changes() = 1 then last_insert_rowid() end as Id_MgMovInt;
+
+-- name: xmosp_xMOPRTRMateriale_ToBL
+insert into PRTRAttivita (Id_PrBLAttivita, Cd_PrRisorsa)
+select m.Id_PrBLAttivita, @Cd_PrRisorsa from PRBLMateriale m
+where m.Id_PrBLMateriale = @Id_PrBLMateriale_A and m.Id_PrBLAttivita = @Id_PrBLAttivita_A and @Quantita_P > 0 and @Quantita_A > 0
+  and @Quantita_P * @FattoreToUM1 <= (select ifnull(sum(Quantita), 0) from MGGiac where Cd_AR = m.Cd_AR and Cd_MG = @Cd_MG_P
+      and Cd_MGUbicazione is nullif(@Cd_MGUbicazione_P, '') and (ifnull(@Cd_ARLotto, '') = '' or Cd_ARLotto = @Cd_ARLotto));
+insert into xMOPRTR (Id_PrBLAttivita, Terminale, Cd_Operatore, Id_PrTrAttivita)
+select @Id_PrBLAttivita_A, @Terminale, @Cd_Operatore, Id_PrTrAttivita from PRTRAttivita
+where Id_PrTrAttivita = (select max(Id_PrTrAttivita) from PRTRAttivita) and changes() = 1;
+insert into xMOPRTRRig (Id_xMOPRTR, Id_PrBLMateriale, Cd_ARLotto, Quantita, Cd_ARMisura, FattoreToUM1, Cd_MG_P, Cd_MGUbicazione_P, Mancante, Note)
+select Id_xMOPRTR, @Id_PrBLMateriale_A, nullif(@Cd_ARLotto, ''), @Quantita_A, @Cd_ARMisura, @FattoreToUM1, @Cd_MG_P, nullif(@Cd_MGUbicazione_P, ''), 0, @Note
+from xMOPRTR where Id_xMOPRTR = (select max(Id_xMOPRTR) from xMOPRTR) and changes() = 1;
+insert into MgMovInt (Cd_AR, Cd_ARLotto, Cd_MG_P, Cd_MGUbicazione_P, Cd_MG_A, Cd_MGUbicazione_A, Quantita_P, Quantita_A, Note)
+select m.Cd_AR, nullif(@Cd_ARLotto, ''), @Cd_MG_P, nullif(@Cd_MGUbicazione_P, ''), b.Cd_MG, b.Cd_MGUbicazione, @Quantita_P * @FattoreToUM1, @Quantita_A * @FattoreToUM1, @Note
+from PRBLMateriale m join PRBLAttivita b on b.Id_PrBLAttivita = m.Id_PrBLAttivita where m.Id_PrBLMateriale = @Id_PrBLMateriale_A and changes() = 1;
+select case when changes() = 1 then 1 else -1 end as Result, case when changes() = 0 then 'Materiale non previsto, quantità non valida o giacenza insufficiente' end as Msg,
+    case when changes() = 1 then (select max(Id_PrTrAttivita) from PRTRAttivita) end as Id_PRTRAttivita;
+
+-- name: xmofn_xMOPRMPLinea(@Terminale, @Cd_Operatore, @Cd_xMOLinea)
+select m.Id_PrBLAttivita, m.Id_PrBLMateriale, m.Cd_AR, a.Descrizione, m.Cd_ARMisura, b.Cd_MG, b.Cd_MGUbicazione,
+    ifnull((select sum(g.Quantita) from MGGiac g where g.Cd_AR = m.Cd_AR and g.Cd_MG = b.Cd_MG and g.Cd_MGUbicazione = b.Cd_MGUbicazione), 0) as Giacenza
+from PRBLMateriale m join PRBLAttivita b on b.Id_PrBLAttivita = m.Id_PrBLAttivita join AR a on a.Cd_AR = m.Cd_AR
+where b.Cd_xMOLinea = @Cd_xMOLinea
+
+-- name: xmofn_xMOPRBLMateriali_4BL(@Terminale, @Cd_Operatore, @Cd_AR)
+select m.Id_PrBLAttivita, m.Id_PrBLMateriale, m.Cd_AR, a.Descrizione, m.Cd_ARMisura, b.Cd_xMOLinea, b.Cd_PrRisorsa, m.Consumo * b.Quantita as Quantita,
+    ifnull((select sum(r.Quantita * r.FattoreToUM1) from xMOPRTRRig r where r.Id_PrBLMateriale = m.Id_PrBLMateriale), 0) as QtaTrasferita
+from PRBLMateriale m join PRBLAttivita b on b.Id_PrBLAttivita = m.Id_PrBLAttivita join AR a on a.Cd_AR = m.Cd_AR
+where m.Cd_AR = @Cd_AR
+
+-- name: xmosp_xMOConsumo_Save
+insert into xMOConsumo (Terminale, Cd_Operatore, Cd_xMOLinea, DataOra, Cd_AR, Cd_ARLotto)
+select @Terminale, @Cd_Operatore, l.Cd_xMOLinea, ifnull(datetime(@DataOra), datetime('now')), a.Cd_AR, nullif(@Cd_ARLotto, '')
+from xMOLinea l join AR a on a.Cd_AR = @Cd_AR where l.Cd_xMOLinea = @Cd_xMOLinea
+  and (ifnull(@Cd_ARLotto, '') = '' or exists (select 1 from ARLotto where Cd_AR = a.Cd_AR and Cd_ARLotto = @Cd_ARLotto));
+select case when changes() = 1 then 1 else -1 end as Result, case when changes() = 0 then 'Linea, articolo o lotto sconosciuti' end as Msg,
+    case when changes() = 1 then last_insert_rowid() end as Id_xMOConsumo;
+
+-- name: xmosp_xMOConsumoFromRL_Save
+insert into xMOConsumo (Terminale, Cd_Operatore, Cd_xMOLinea, DataOra, Cd_AR, Cd_ARLotto, Id_xMORL)
+select @Terminale, @Cd_Operatore, t.Cd_xMOLinea, r.DataOra, r.Cd_AR, r.Cd_ARLotto, t.Id_xMORL from xMORL t join xMORLRig r on r.Id_xMORL = t.Id_xMORL
+where t.Id_xMORL = @Id_xMORL and t.Cd_xMOLinea is not null and not exists (select 1 from xMOConsumo c where c.Id_xMORL = t.Id_xMORL);
+select case when changes() > 0 then 1 else -1 end as Result, changes() || ' consumi registrati' as Msg;
+
+-- name: xmosp_ARAlias_Save
+insert or replace into ARAlias (Alias, Cd_AR, Cd_ARMisura)
+select @Alias, Cd_AR, Cd_ARMisura from ARARMisura where Cd_AR = @Cd_AR and Cd_ARMisura = @Cd_ARMisura and ifnull(@Alias, '') <> ''
+  and not exists (select 1 from ARAlias where Alias = @Alias and Cd_AR <> @Cd_AR);
+select case when changes() = 1 then 1 else -1 end as Result,
+    case when changes() = 0 then 'Alias vuoto o di un altro articolo, oppure unità di misura non dell''articolo' end as Msg;
+
+-- name: xmosp_ARCodCF_Save
+update ARCodCF set ARCodCF = @ARCodCF, Descrizione = @Descrizione where Cd_AR = @Cd_AR and Cd_CF = @Cd_CF and ifnull(@ARCodCF, '') <> '';
+insert into ARCodCF (Cd_AR, Cd_CF, ARCodCF, Descrizione)
+select a.Cd_AR, c.Cd_CF, @ARCodCF, @Descrizione from AR a join CF c on c.Cd_CF = @Cd_CF where a.Cd_AR = @Cd_AR and ifnull(@ARCodCF, '') <> '' and changes() = 0;
+select case when exists (select 1 from ARCodCF where Cd_AR = @Cd_AR and Cd_CF = @Cd_CF and ARCodCF = @ARCodCF) then 1 else -1 end as Result,
+    case when not exists (select 1 from ARCodCF where Cd_AR = @Cd_AR and Cd_CF = @Cd_CF and ARCodCF = @ARCodCF) then 'Articolo o cliente sconosciuti, o codice vuoto' end as Msg;
+
+-- name: xmofn_xMOListenerDevice(@Terminale, @Cd_Operatore, @Cd_xMOListener)
+select Cd_xMOListener, ComputerName, Descrizione, IP, Porta from xMOListenerDevice where ifnull(@Cd_xMOListener, '') = '' or Cd_xMOListener = @Cd_xMOListener
+
+-- name: xmofn_xMOListener_Moduli(@Terminale, @Cd_Operatore, @ComputerName, @Cd_DO)
+select m.Cd_xMOListener, d.ComputerName, m.Cd_DO, m.Modulo, m.Copie from xMOListenerModulo m join xMOListenerDevice d on d.Cd_xMOListener = m.Cd_xMOListener
+where (ifnull(@ComputerName, '') = '' or d.ComputerName = @ComputerName) and (ifnull(@Cd_DO, '') = '' or m.Cd_DO = @Cd_DO)
+
+-- name: xmosp_ListenerCoda_Add
+insert into xMOListenerCoda (Cd_xMOListener, Terminale, Cd_Operatore, Comando, Id_xMORL, Id_xMOTR)
+select Cd_xMOListener, @Terminale, @Cd_Operatore, @Comando, nullif(@Id_xMORL, 0), nullif(@Id_xMOTR, 0) from xMOListener where Cd_xMOListener = @Cd_xMOListener;
+select case when c.Id_xMOListenerCoda is null then -1 else 1 end as Result, case when c.Id_xMOListenerCoda is null then 'Listener sconosciuto' end as Msg, c.*
+from (select 1) left join xMOListenerCoda c on c.Id_xMOListenerCoda = last_insert_rowid() and changes() = 1;

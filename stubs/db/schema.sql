@@ -70,3 +70,30 @@ create table xMOIN (Id_xMOIN INTEGER PRIMARY KEY AUTOINCREMENT, Terminale NVARCH
     Cd_MG NVARCHAR(20), Cd_MGUbicazione NVARCHAR(20), Stato INT default 0);
 create table xMOINRig (Id_xMOINRig INTEGER PRIMARY KEY AUTOINCREMENT, Id_xMOIN INT, Cd_AR NVARCHAR(20), Cd_MG NVARCHAR(20), Cd_MGUbicazione NVARCHAR(20), Cd_ARLotto NVARCHAR(20),
     Cd_DOSottoCommessa NVARCHAR(20), QtaGiacenza DECIMAL(18,3), QtaRilevata DECIMAL(18,3), Movimentato BIT default 0);
+-- Production: work-order activities (BL) with their materials, the handheld's transfers of material to an activity
+-- (xMOPRTR and its lines), the ERP's transfer activities that close them (PRTRAttivita) and internal stock movements.
+create table PRBLAttivita (Id_PrBLAttivita INTEGER PRIMARY KEY, Cd_AR NVARCHAR(20), Quantita DECIMAL(18,3), Cd_xMOLinea NVARCHAR(20), Cd_PrRisorsa NVARCHAR(20),
+    Cd_MG NVARCHAR(20), Cd_MGUbicazione NVARCHAR(20));
+create table PRBLMateriale (Id_PrBLMateriale INTEGER PRIMARY KEY, Id_PrBLAttivita INT, Cd_AR NVARCHAR(20), Cd_ARMisura NVARCHAR(2), Consumo DECIMAL(18,6));
+create table xMOPRTR (Id_xMOPRTR INTEGER PRIMARY KEY AUTOINCREMENT, Id_PrBLAttivita INT, Terminale NVARCHAR(50), Cd_Operatore NVARCHAR(20), Id_PrTrAttivita INT);
+create table xMOPRTRRig (Id_xMOPRTRRig INTEGER PRIMARY KEY AUTOINCREMENT, Id_xMOPRTR INT, Id_PrBLMateriale INT, Cd_ARLotto NVARCHAR(20), Quantita DECIMAL(18,3),
+    Cd_ARMisura NVARCHAR(2), FattoreToUM1 DECIMAL(18,6), Cd_MG_P NVARCHAR(20), Cd_MGUbicazione_P NVARCHAR(20), Mancante BIT, Note NVARCHAR(200));
+create table PRTRAttivita (Id_PrTrAttivita INTEGER PRIMARY KEY AUTOINCREMENT, Id_PrBLAttivita INT, Cd_PrRisorsa NVARCHAR(20), PercTrasferita DECIMAL(18,3),
+    DataOra DATETIME default current_timestamp);
+create table MgMovInt (Id_MgMovInt INTEGER PRIMARY KEY AUTOINCREMENT, Cd_AR NVARCHAR(20), Cd_ARLotto NVARCHAR(20), Cd_MG_P NVARCHAR(20), Cd_MGUbicazione_P NVARCHAR(20),
+    Cd_MG_A NVARCHAR(20), Cd_MGUbicazione_A NVARCHAR(20), Quantita_P DECIMAL(18,3), Quantita_A DECIMAL(18,3), Note NVARCHAR(200));
+-- A movement takes its quantity out of the source bin and, when it has one, into the destination bin.
+create trigger MgMovInt_MGGiac after insert on MgMovInt begin
+    insert into MGGiac (Cd_MGEsercizio, Cd_AR, Cd_MG, Cd_MGUbicazione, Cd_ARLotto, Quantita)
+    select (select max(Cd_MGEsercizio) from MGEsercizio where Chiuso = 0), new.Cd_AR, new.Cd_MG_P, new.Cd_MGUbicazione_P, new.Cd_ARLotto, -new.Quantita_P
+    union all select (select max(Cd_MGEsercizio) from MGEsercizio where Chiuso = 0), new.Cd_AR, new.Cd_MG_A, new.Cd_MGUbicazione_A, new.Cd_ARLotto, new.Quantita_A
+    where new.Cd_MG_A is not null;
+end;
+-- Consumption: from when a production line uses an item and lot.
+create table xMOConsumo (Id_xMOConsumo INTEGER PRIMARY KEY AUTOINCREMENT, Terminale NVARCHAR(50), Cd_Operatore NVARCHAR(20), Cd_xMOLinea NVARCHAR(20), DataOra DATETIME,
+    Cd_AR NVARCHAR(20), Cd_ARLotto NVARCHAR(20), Id_xMORL INT);
+-- Print listeners: the PCs they run on (devices), the document modules they print and their command queue.
+create table xMOListenerDevice (Cd_xMOListener NVARCHAR(20), ComputerName NVARCHAR(40), Descrizione NVARCHAR(80), IP NVARCHAR(40), Porta INT);
+create table xMOListenerModulo (Cd_xMOListener NVARCHAR(20), Cd_DO NVARCHAR(3), Modulo NVARCHAR(80), Copie INT);
+create table xMOListenerCoda (Id_xMOListenerCoda INTEGER PRIMARY KEY AUTOINCREMENT, Cd_xMOListener NVARCHAR(20), Terminale NVARCHAR(50), Cd_Operatore NVARCHAR(20),
+    Comando NVARCHAR(4000), Id_xMORL INT, Id_xMOTR INT, DataOra DATETIME default current_timestamp);

@@ -65,3 +65,15 @@ insert into MGUbicazione values ('MG2', 'E-02', 'Deposito fila 2', 100), ('MG2',
 insert into MGGiac values ('2026', 'CAFFE250', 'MG2', 'E-RIC', null, null, 30), ('2026', 'ZUCCHERO', 'MG2', 'E-03', null, null, 15), ('2026', 'CAFFE250', 'MG2', 'E-03', null, null, 5);
 insert into DOTes values (106, 'DDF', 77, '2026-12-11 00:00:00', null, 'F0002', null, null, null, 'MG2', null, null, null, 0);
 insert into DORig values (1007, 106, 1, 'CAFFE250', 'PZ', null, null, null, 'MG2', 'E-RIC', 30, 0);
+-- Production: bottling activities on lines L01 and L02, their materials in the production store MG3.
+insert into AR values ('BOTTIGLIA', 'Bottiglia vetro 1 l', 'PZ', 0, 0), ('TAPPO', 'Tappo a vite', 'PZ', 0, 1);
+insert into ARARMisura values ('BOTTIGLIA', 'PZ', 'V', 1, 1), ('TAPPO', 'PZ', 'V', 1, 1), ('TAPPO', 'CF', 'A', 100, 2);
+insert into ARLotto values ('TAPPO', 'T01', '2028-12-31 00:00:00');
+insert into MG values ('MG3', 'Reparto produzione');
+insert into MGUbicazione values ('MG3', 'P-01', 'Scorte produzione', 5000), ('MG3', 'L01', 'Bordo linea confezionamento', 500), ('MG3', 'L02', 'Bordo linea etichettatura', 500);
+insert into MGGiac values ('2026', 'BOTTIGLIA', 'MG3', 'P-01', null, null, 300), ('2026', 'TAPPO', 'MG3', 'P-01', 'T01', null, 1000);
+insert into PRBLAttivita values (1, 'OLIO1L', 120, 'L01', 'IMB1', 'MG3', 'L01'), (2, 'OLIO1L', 60, 'L02', 'ETI1', 'MG3', 'L02');
+insert into PRBLMateriale values (11, 1, 'BOTTIGLIA', 'PZ', 1), (12, 1, 'TAPPO', 'PZ', 1), (21, 2, 'BOTTIGLIA', 'PZ', 1), (22, 2, 'TAPPO', 'PZ', 1);
+-- The print listener of STAMPA1 runs on PC-SPEDIZIONI; its stand-in listens at 127.0.0.1:9100.
+insert into xMOListenerDevice values ('STAMPA1', 'PC-SPEDIZIONI', 'PC ufficio spedizioni', '127.0.0.1', 9100), ('STAMPA2', 'PC-BANCHINA', 'PC banchina', '127.0.0.1', 9101);
+insert into xMOListenerModulo values ('STAMPA1', 'DDT', 'DDT cliente A4', 2), ('STAMPA1', 'SPE', 'Lettera di vettura', 1), ('STAMPA2', 'DDT', 'DDT cliente banchina', 1);
