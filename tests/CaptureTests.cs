@@ -5,9 +5,9 @@ namespace MooviWeb.Tests;
 
 public class CaptureTests
 {
-    internal static int NewCapture(string cdDo, string cf) => (int)Rows("Moovi.aspx/xmosp_xMORL_Save", new
+    internal static int NewCapture(string cdDo, string cf, string line = "") => (int)Rows("Moovi.aspx/xmosp_xMORL_Save", new
     {
-        Cd_Operatore = Op, Terminale = T, Cd_DO = cdDo, DataDoc = "2026-12-13", Cd_CF = cf, Cd_CFDest = "", Cd_xMOLinea = "", NumeroDocRif = "",
+        Cd_Operatore = Op, Terminale = T, Cd_DO = cdDo, DataDoc = "2026-12-13", Cd_CF = cf, Cd_CFDest = "", Cd_xMOLinea = line, NumeroDocRif = "",
         DataDocRif = "", Cd_MG_P = "MG1", Cd_MG_A = "", Cd_DOSottoCommessa = "", Id_xMORL = 0,
     })[0]["Id_xMORL"];
 

@@ -7,7 +7,7 @@ public class TransferInventoryTests
     static decimal Stock(string ar, string bin) => Rows("Moovi.aspx/xmofn_MGUbicazioneAR_Giac", new { Terminale = T, Cd_Operatore = Op, Cd_MGUbicazione = bin, Cd_MG = "MG2" })
         .Where(r => r.S("Cd_AR") == ar).Sum(r => (decimal)r["Quantita"]);
 
-    static int NewTransfer(string bin, string program) => (int)Rows("Moovi.aspx/xmosp_xMOTR_Save", new
+    internal static int NewTransfer(string bin, string program) => (int)Rows("Moovi.aspx/xmosp_xMOTR_Save", new
     {
         Terminale = T, Cd_Operatore = Op, Descrizione = "Prova", DataMov = "2026-12-13", Cd_MG_P = "MG2", Cd_MGUbicazione_P = bin, Cd_MG_A = "MG2",
         Cd_MGUbicazione_A = "", Cd_DOSottoCommessa = "", Id_xMOTR = "", Cd_xMOProgramma = program,
