@@ -19,20 +19,20 @@ public class ProductionListenerTests
     static decimal OnLine(string line, string ar) => (decimal)Rows("Moovi.aspx/xmofn_xMOPRMPLinea", new { Terminale = T, Cd_Operatore = Op, Cd_xMOLinea = line })
         .First(r => r.S("Cd_AR") == ar)["Giacenza"];
 
-    static decimal Transferred(int material) => (decimal)Rows("Moovi.aspx/xmofn_xMOPRBLMateriali", new { Terminale = T, Cd_Operatore = Op, Id_PRBLAttivita = 1, QtaUsrUM1 = 120 })
-        .Concat(Rows("Moovi.aspx/xmofn_xMOPRBLMateriali", new { Terminale = T, Cd_Operatore = Op, Id_PRBLAttivita = 2, QtaUsrUM1 = 60 }))
-        .First(r => (int)r["Id_PrBLMateriale"] == material)["QtaTrasferita"];
+    // What has been transferred of activity 1's bottles (material 11).
+    static decimal Transferred() => (decimal)Rows("Moovi.aspx/xmofn_xMOPRBLMateriali", new { Terminale = T, Cd_Operatore = Op, Id_PRBLAttivita = 1, QtaUsrUM1 = 120 })
+        .First(r => (int)r["Id_PrBLMateriale"] == 11)["QtaTrasferita"];
 
     [Fact]
     public void ActivityMaterialIsSavedAndTheTransferClosedOntoTheLine()
     {
         Assert.Equal(new[] { 1, 2 }, Rows("Moovi.aspx/xmofn_xMOPRBLAttivita", who).Select(r => (int)r["Id_PrBLAttivita"]));
         Assert.Equal(120m, (decimal)Rows("Moovi.aspx/xmofn_xMOPRBLMateriali", new { Terminale = T, Cd_Operatore = Op, Id_PRBLAttivita = 1, QtaUsrUM1 = 120 })[0]["Quantita"]);
-        decimal before = Transferred(11), onLine = OnLine("L01", "BOTTIGLIA");
+        decimal before = Transferred(), onLine = OnLine("L01", "BOTTIGLIA");
         var saved = SaveMaterial(1, 11, 30);
         Assert.Equal(1, (int)saved["Result"]);
         Assert.Equal(1, (int)SaveMaterial(1, 12, 0, shortage: true)["Result"]);
-        Assert.Equal(before + 30, Transferred(11));
+        Assert.Equal(before + 30, Transferred());
         Assert.Equal(1, (int)Rows("Moovi.aspx/xmosp_xMOPRTRRig_Delete", new { Terminale = T, Cd_Operatore = Op, Id_PrBLAttivita = 1, Id_PrBLMateriale = 12 })[0]["Result"]);
         Assert.True((int)Close(1)["Id_PrTrAttivita"] > 0);
         Assert.Equal(onLine + 30, OnLine("L01", "BOTTIGLIA"));
@@ -52,7 +52,7 @@ public class ProductionListenerTests
     {
         SaveMaterial(2, 21, 20);
         Close(2);
-        decimal onLine = OnLine("L02", "BOTTIGLIA"), toActivity1 = Transferred(11), onL01 = OnLine("L01", "BOTTIGLIA");
+        decimal onLine = OnLine("L02", "BOTTIGLIA"), toActivity1 = Transferred(), onL01 = OnLine("L01", "BOTTIGLIA");
         object Move(decimal qty) => new
         {
             Terminale = T, Cd_Operatore = Op, Cd_MG_P = "MG3", Cd_MGUbicazione_P = "L02", Cd_AR = "BOTTIGLIA", Cd_ARLotto = "", Quantita_P = qty, Quantita_A = qty,
@@ -67,7 +67,7 @@ public class ProductionListenerTests
             FattoreToUM1 = 1m, Id_PrBLAttivita_A = 1, Id_PrBLMateriale_A = 11, Quantita_A = 2m, Note = "",
         })[0];
         Assert.True((int)toBL["Id_PRTRAttivita"] > 0);
-        Assert.Equal((onLine - 10, onL01 + 2, toActivity1 + 2), (OnLine("L02", "BOTTIGLIA"), OnLine("L01", "BOTTIGLIA"), Transferred(11)));
+        Assert.Equal((onLine - 10, onL01 + 2, toActivity1 + 2), (OnLine("L02", "BOTTIGLIA"), OnLine("L01", "BOTTIGLIA"), Transferred()));
         Assert.Contains(Rows("Moovi.aspx/xmofn_xMOPRBLMateriali_4BL", new { Terminale = T, Cd_Operatore = Op, Cd_AR = "BOTTIGLIA" }), r => (int)r["Id_PrBLMateriale"] == 21);
     }
 

@@ -718,8 +718,8 @@ select case when changes() = 1 then 1 else -1 end as Result,
 update ARCodCF set ARCodCF = @ARCodCF, Descrizione = @Descrizione where Cd_AR = @Cd_AR and Cd_CF = @Cd_CF and ifnull(@ARCodCF, '') <> '';
 insert into ARCodCF (Cd_AR, Cd_CF, ARCodCF, Descrizione)
 select a.Cd_AR, c.Cd_CF, @ARCodCF, @Descrizione from AR a join CF c on c.Cd_CF = @Cd_CF where a.Cd_AR = @Cd_AR and ifnull(@ARCodCF, '') <> '' and changes() = 0;
-select case when exists (select 1 from ARCodCF where Cd_AR = @Cd_AR and Cd_CF = @Cd_CF and ARCodCF = @ARCodCF) then 1 else -1 end as Result,
-    case when not exists (select 1 from ARCodCF where Cd_AR = @Cd_AR and Cd_CF = @Cd_CF and ARCodCF = @ARCodCF) then 'Articolo o cliente sconosciuti, o codice vuoto' end as Msg;
+select case when Saved then 1 else -1 end as Result, case when not Saved then 'Articolo o cliente sconosciuti, o codice vuoto' end as Msg
+from (select exists (select 1 from ARCodCF where Cd_AR = @Cd_AR and Cd_CF = @Cd_CF and ARCodCF = @ARCodCF) as Saved);
 
 -- name: xmofn_xMOListenerDevice(@Terminale, @Cd_Operatore, @Cd_xMOListener)
 select Cd_xMOListener, ComputerName, Descrizione, IP, Porta from xMOListenerDevice where ifnull(@Cd_xMOListener, '') = '' or Cd_xMOListener = @Cd_xMOListener
