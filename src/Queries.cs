@@ -898,15 +898,14 @@ namespace MooviWeb {
          @"
                 declare @RC             int
                 declare @msgout         varchar(max)
-	            declare @Cd_xMOCodSpe   varchar(20)
                 
-                exec @RC = xmosp_xMOPRTR_Close
+                exec @RC = xmosp_xMOSpedizione_Close
                             @Terminale				
                             , @Cd_Operatore			
                             , @Cd_xMOCodSpe
-                            , @msgout
+                            , @msgout           output
 
-                select Result = @RC, Msg = @msgout, Id_PrTrAttivita = @Id_PrTrAttivita";
+                select Result = @RC, Msg = @msgout";
 
         /// <summary>
         /// Returns Result, Msg and the id of the created activity in one row.
@@ -1035,6 +1034,6 @@ namespace MooviWeb {
                             , @QtaAssegnabile   output
                             , @EsclusioniXml    output
                 
-                select Result = @RC, Cd_MGUbicazione = @Cd_MGUbicazione, QtaAssegnabile = @QtaAssegnabile, Esclusioni = cast(@Esclusioni as nvarchar(max))";
+                select Result = @RC, Cd_MGUbicazione = @Cd_MGUbicazione, QtaAssegnabile = @QtaAssegnabile, Esclusioni = cast(@EsclusioniXml as nvarchar(max))";
     }
 }

@@ -61,7 +61,8 @@ public class ItemStockTests
     {
         Assert.Equal(2, (int)Rows("Moovi.aspx/xmofn_StatoGiac", new { Terminale = T, Cd_Operatore = Op, Cd_MG = "MG1", Cd_MGUbicazione = "B-01" })[0]["StatoGiac"]);
         JsonNode Search(string excl) => Rows("Moovi.aspx/xmosp_xMOMGUbicazione_Ricerca", new { Terminale = T, Cd_Operatore = Op, Cd_AR = "CAFFE250", Quantita = 20m, Cd_MG = "MG1", Esclusioni = excl })[0];
-        Assert.Equal("A-01", Search("").S("Cd_MGUbicazione"));
+        var first = Search("");
+        Assert.Equal(("A-01", "<rows><Cd_MGUbicazione>A-01</Cd_MGUbicazione></rows>"), (first.S("Cd_MGUbicazione"), first.S("Esclusioni")));
         var next = Search("<rows><Cd_MGUbicazione>A-01</Cd_MGUbicazione><Cd_MGUbicazione>A-02</Cd_MGUbicazione></rows>");
         Assert.Equal(("RIC", 1, 20m), (next.S("Cd_MGUbicazione"), (int)next["Result"], (decimal)next["QtaAssegnabile"]));
     }

@@ -1,3 +1,4 @@
+using System.Text.Json.Nodes;
 using static MooviWeb.Tests.Api;
 
 namespace MooviWeb.Tests;
@@ -5,7 +6,7 @@ namespace MooviWeb.Tests;
 public class ShipmentPackingTests
 {
     [Fact]
-    public void ShipmentsAndLoadingListsAreSearchedAndTurnedIntoCaptures()
+    public void ShipmentsAndLoadingListsAreSearchedTurnedIntoCapturesAndClosed()
     {
         var who = new { Terminale = T, Cd_Operatore = Op };
         Assert.Equal(new[] { "SP-02", "SP-01" }, Rows("Moovi.aspx/xmofn_xMOCodSpe", new { who.Cd_Operatore, who.Terminale, Ordinamento = 1 }).Select(r => r.S("Cd_xMOCodSpe")));
@@ -15,6 +16,10 @@ public class ShipmentPackingTests
         int id = (int)Rows("Moovi.aspx/xmosp_xMOSpedizione_SaveRL", new { who.Terminale, who.Cd_Operatore, Id_DOTess = "103,104", Cd_DO = "SPE" })[0]["Id_xMORL"];
         var rl = Rows("Moovi.aspx/xmovs_xMORL", new { Id_xMORL = id })[0];
         Assert.Equal(("SPE", "SP-02", "C0001"), (rl.S("Cd_DO"), rl.S("Cd_xMOCodSpe"), rl.S("Cd_CF")));
+        JsonNode Close() => Rows("Moovi.aspx/xmosp_xMOSpedizione_Close", new { who.Terminale, who.Cd_Operatore, Cd_xMOCodSpe = "SP-02" })[0];
+        Assert.Equal(1, (int)Close()["Result"]);
+        Assert.Equal("1", Rows("Moovi.aspx/xmovs_xMORL", new { Id_xMORL = id })[0].S("Stato"));
+        Assert.Equal((-1, "Nessun documento aperto per la spedizione"), ((int)Close()["Result"], Close().S("Msg")));
         Assert.Equal(new[] { 2, 1 }, Rows("Moovi.aspx/xmofn_xListaCarico", new { who.Cd_Operatore, who.Terminale }).Select(r => (int)r["Documenti"]));
         Assert.Equal(new[] { 104 }, Rows("Moovi.aspx/xmofn_xListaCarico_Search", new { who.Cd_Operatore, who.Terminale, Filtro = "Verdi" }).Select(r => (int)r["Id_DOTes"]));
         int lc = (int)Rows("Moovi.aspx/xmosp_xListaCarico_SaveRL", new { who.Terminale, who.Cd_Operatore, Id_DOTes = 104, Cd_DO = "SPE" })[0]["Id_xMORL"];

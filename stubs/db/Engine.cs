@@ -62,7 +62,18 @@ class Engine
                 if (!routines.TryGetValue(exec.Groups[1].Value, out var proc))
                     throw new SqlError(2812, $"Could not find stored procedure '{exec.Groups[1].Value}'.");
                 var all = Run(proc.Body, pars);
-                return new List<Result> { all.LastOrDefault(r => r.Columns != null) ?? all.Last() };
+                var answer = all.LastOrDefault(r => r.Columns != null) ?? all.Last();
+                // The command's closing "select Name = @X" reads its own variable: the procedure sets @X only through
+                // "exec @X =" or "@X output"; else @X keeps its sent value, or null when only declared.
+                var call = code.Substring(exec.Index);
+                foreach (Match item in Regex.Matches(Regex.Match(call, @"\bselect\b(.*)$", I | RegexOptions.Singleline).Groups[1].Value, @"(\w+)\s*=\s*[^@,]*@(\w+)"))
+                {
+                    int col = answer.Columns?.FindIndex(c => c.Name.Equals(item.Groups[1].Value, StringComparison.OrdinalIgnoreCase)) ?? -1;
+                    var v = item.Groups[2].Value;
+                    if (col >= 0 && !Regex.IsMatch(call, $@"\bexec(?:ute)?\s+@{v}\s*=|@{v}\s+output\b", I))
+                        foreach (var row in answer.Rows) row[col] = pars.TryGetValue(v, out var sent) ? sent : null;
+                }
+                return new List<Result> { answer };
             }
             return Run(Rewrite(sql), pars);
         }

@@ -127,7 +127,9 @@ select Cd_MGEsercizio, Descrizione, DataInizio, DataFine, Chiuso from MGEsercizi
 
 -- name: xmosp_xMOMGUbicazione_Ricerca
 select case when u.Cd_MGUbicazione is null then -1 else 1 end as Result, u.Cd_MGUbicazione,
-    min(@Quantita, u.Libera) as QtaAssegnabile, @Esclusioni as Esclusioni
+    min(@Quantita, u.Libera) as QtaAssegnabile,
+    case when u.Cd_MGUbicazione is null then @Esclusioni
+         else replace(ifnull(nullif(@Esclusioni, ''), '<rows></rows>'), '</rows>', '<Cd_MGUbicazione>' || u.Cd_MGUbicazione || '</Cd_MGUbicazione></rows>') end as Esclusioni
 from (select 1) left join (
     select u.Cd_MGUbicazione, u.Capienza - ifnull((select sum(Quantita) from MGGiac g where g.Cd_MG = u.Cd_MG and g.Cd_MGUbicazione = u.Cd_MGUbicazione), 0) as Libera
     from MGUbicazione u
@@ -304,6 +306,10 @@ from DOTes where instr(',' || replace(ifnull(@Id_DOTess, ''), ' ', '') || ',', '
 insert into xMORLPrelievo (Id_xMORL, Id_DOTes)
 select (select max(Id_xMORL) from xMORL), Id_DOTes from DOTes where instr(',' || replace(ifnull(@Id_DOTess, ''), ' ', '') || ',', ',' || Id_DOTes || ',') > 0 and changes() = 1;
 select case when changes() = 0 then -1 else 1 end as Result, case when changes() > 0 then (select max(Id_xMORL) from xMORL) end as Id_xMORL;
+
+-- name: xmosp_xMOSpedizione_Close
+update xMORL set Stato = 1 where Cd_xMOCodSpe = @Cd_xMOCodSpe and Stato = 0;
+select case when changes() > 0 then 1 else -1 end as Result, case when changes() = 0 then 'Nessun documento aperto per la spedizione' end as Msg;
 
 -- name: xmosp_xListaCarico_SaveRL
 insert into xMORL (Terminale, Cd_Operatore, Cd_DO, DataDoc, Cd_CF, Cd_CFDest, Cd_MG_P, Cd_DOSottoCommessa, Stato)
