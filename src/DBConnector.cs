@@ -228,12 +228,15 @@ namespace MooviWeb
 
         public void AddRequest(Richiesta request)
         {
-            if (request.Id_xMOListenerCoda > 0 && !request.Evasa)
+            lock (richieste)
             {
-                richieste.Add(request);
+                if (request.Id_xMOListenerCoda > 0 && !request.Evasa)
+                {
+                    richieste.Add(request);
+                }
+
+                StartTimer();
             }
-            
-            StartTimer();
         }
         private void StartTimer()
         {
@@ -249,36 +252,39 @@ namespace MooviWeb
             int count = 0;
             int i = 0;
             t_SendCmd.Stop();
-            for (; (count < richieste.Count && i < richieste.Count); i++)
+            lock (richieste)
             {
-                if (!richieste[i].Evasa)
+                for (; (count < richieste.Count && i < richieste.Count); i++)
                 {
-                    Exception err = null;
-                    var esito = this.Send(string.Empty, richieste[i].ip, richieste[i].port, out err);
-                    richieste[i].Evasa = true;
-                    count++;
-                }
-            }
-
-            if (count == richieste.Count)
-            {
-                richieste.Clear();
-                this.doWork = false;
-            }
-            else if (count < richieste.Count)
-            {
-                var tmp = richieste.Where(s => s.Evasa == true).ToList();
-                foreach (var item in tmp)
-                {
-                    richieste.Remove(item);
-                }
-                this.doWork = false;
-                if (richieste.Count > 0)
-                {
-                    if (restartCount < maxAutoRestart)
+                    if (!richieste[i].Evasa)
                     {
-                        restartCount++;
-                        StartTimer();
+                        Exception err = null;
+                        var esito = this.Send(string.Empty, richieste[i].ip, richieste[i].port, out err);
+                        richieste[i].Evasa = true;
+                        count++;
+                    }
+                }
+
+                if (count == richieste.Count)
+                {
+                    richieste.Clear();
+                    this.doWork = false;
+                }
+                else if (count < richieste.Count)
+                {
+                    var tmp = richieste.Where(s => s.Evasa == true).ToList();
+                    foreach (var item in tmp)
+                    {
+                        richieste.Remove(item);
+                    }
+                    this.doWork = false;
+                    if (richieste.Count > 0)
+                    {
+                        if (restartCount < maxAutoRestart)
+                        {
+                            restartCount++;
+                            StartTimer();
+                        }
                     }
                 }
             }
@@ -287,10 +293,11 @@ namespace MooviWeb
         {
             err = null;
             cmd = cmd == string.Empty ? "{START}" : cmd;
+            System.Net.Sockets.TcpClient client = null;
             try
             {
-                System.Net.Sockets.TcpClient client = new System.Net.Sockets.TcpClient();
-                client.Connect(System.Net.Dns.GetHostEntry(ip).HostName, port);
+                client = new System.Net.Sockets.TcpClient();
+                client.Connect(ip, port);
                 Byte[] data = System.Text.Encoding.ASCII.GetBytes(cmd);
                 System.Net.Sockets.NetworkStream stream = client.GetStream();
                 stream.Write(data, 0, data.Length);
@@ -308,6 +315,10 @@ namespace MooviWeb
             {
                 err = exe;
                 return false;
+            }
+            finally
+            {
+                client?.Close();
             }
         }
 
