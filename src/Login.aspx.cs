@@ -72,7 +72,7 @@ namespace MooviWeb
         [WebMethod, ScriptMethod(ResponseFormat = ResponseFormat.Json, UseHttpGet = false)]
         public static string LoginValidate(string Terminale, string Cd_Operatore, string Password)
         {
-            if (Convert.ToDouble(ArcaVersion().Trim().Replace('.', ',')) > 1218.8)
+            if (Convert.ToDouble(ArcaVersion().Trim(), System.Globalization.CultureInfo.InvariantCulture) > 1218.8)
             {
                 if (Password != "")
                 {
@@ -130,7 +130,6 @@ namespace MooviWeb
             dt.Rows.Add(new Object[] { "DA", String.Format("{0}", (int)pg.pgDocAperti) });
             dt.Rows.Add(new Object[] { "RS", String.Format("{0}, {1}", (int)pg.pgDocRistampa, (int)pg.pgStampaDocumento) });
             dt.Rows.Add(new Object[] { "PR", String.Format("{0}, {1}, {2}, {3}, {4}, {5}, {6}", (int)pg.pgPrelievi, (int)pg.pgRL, (int)pg.pgRLRig, (int)pg.pgRLPK, (int)pg.pgRLPrelievo, (int)pg.pgRLPiede, (int)pg.pgStampaDocumento) });
-            dt.Rows.Add(new Object[] { "AC", String.Format("{0}", (int)pg.pgAvviaConsumo) });
             dt.Rows.Add(new Object[] { "AC", String.Format("{0}", (int)pg.pgAvviaConsumo) });
             dt.Rows.Add(new Object[] { "TI", String.Format("{0}, {1}, {2}, {3}", (int)pg.pgTR, (int)pg.pgTRRig_P, (int)pg.pgTRRig_A, (int)pg.pgTRPiede) });
             dt.Rows.Add(new Object[] { "INM", String.Format("{0}, {1}, {2}, {3}", (int)pg.pgINAperti, (int)pg.pgIN, (int)pg.pgINRig, (int)pg.pgINPiede) });

@@ -14,7 +14,7 @@ namespace MooviWeb
         {
             try
             {
-                return WebConfigurationManager.AppSettings[name].ToString();
+                return WebConfigurationManager.AppSettings[name] ?? string.Empty;
             }
             catch (Exception ex)
             {
