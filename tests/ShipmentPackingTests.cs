@@ -19,7 +19,8 @@ public class ShipmentPackingTests
         JsonNode Close() => Rows("Moovi.aspx/xmosp_xMOSpedizione_Close", new { who.Terminale, who.Cd_Operatore, Cd_xMOCodSpe = "SP-02" })[0];
         Assert.Equal(1, (int)Close()["Result"]);
         Assert.Equal("1", Rows("Moovi.aspx/xmovs_xMORL", new { Id_xMORL = id })[0].S("Stato"));
-        Assert.Equal((-1, "Nessun documento aperto per la spedizione"), ((int)Close()["Result"], Close().S("Msg")));
+        var again = Close();
+        Assert.Equal((-1, "Nessun documento aperto per la spedizione"), ((int)again["Result"], again.S("Msg")));
         Assert.Equal(new[] { 2, 1 }, Rows("Moovi.aspx/xmofn_xListaCarico", new { who.Cd_Operatore, who.Terminale }).Select(r => (int)r["Documenti"]));
         Assert.Equal(new[] { 104 }, Rows("Moovi.aspx/xmofn_xListaCarico_Search", new { who.Cd_Operatore, who.Terminale, Filtro = "Verdi" }).Select(r => (int)r["Id_DOTes"]));
         int lc = (int)Rows("Moovi.aspx/xmosp_xListaCarico_SaveRL", new { who.Terminale, who.Cd_Operatore, Id_DOTes = 104, Cd_DO = "SPE" })[0]["Id_xMORL"];
